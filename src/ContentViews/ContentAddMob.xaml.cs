@@ -1,0 +1,20 @@
+using Microsoft.Maui.Controls.Xaml;
+using Microsoft.Maui.Layouts;
+using CommunityToolkit.Maui.Alerts;
+using Plugin.Firebase.CloudMessaging;
+using TornMentEdition.Entities;
+using TornMentEdition.ViewModel;
+using System.Net.Mail;
+
+namespace TornMentEdition.ContentViews;
+
+public partial class ContentAddMob : ContentView
+{
+	/// <summary>
+	/// Banner host; its XAML creates its own ContentAddMobViewModel as binding context.
+	/// </summary>
+	public ContentAddMob()
+	{
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,10 @@
+using Microsoft.Maui.Controls;
+
+namespace TornMentEdition.Forms;
+
+public partial class Groups : ContentPage
+{
+    private sealed partial class fu
+    {
+    }
+}
