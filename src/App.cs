@@ -1,5 +1,3 @@
-using CommunityToolkit.Maui.Core.Extensions;
-using Google.Android.Ump;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
-using Xamarin.Google.UserMessagingPlatform;
 using System.Diagnostics;
 using System.Dynamic;
 using System.Security.Policy;
@@ -71,6 +70,15 @@ namespace TornMentEdition.ConsultasAPI
                             MatchDay = dayElement.GetProperty("match_day").GetString(),
                             Games = new List<EditarLigaUCL.Game>()
                         };
+
+                        foreach (var gameElement in dayElement.GetProperty("games").EnumerateArray())
+                        {
+                            day.Games.Add(new EditarLigaUCL.Game
+                            {
+                                Stadium = gameElement.GetProperty("stadium").GetString(),
+                                City = gameElement.GetProperty("city").GetString()
+                            });
+                        }
 
                         dayList.Add(day);
                     }

@@ -1,7 +1,5 @@
 using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Layouts;
-using CommunityToolkit.Maui.Alerts;
-using Plugin.Firebase.CloudMessaging;
 using TornMentEdition.Entities;
 using TornMentEdition.ViewModel;
 using System.Net.Mail;

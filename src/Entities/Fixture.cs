@@ -1,6 +1,5 @@
 using SQLite;
 using Newtonsoft.Json;
-using Plugin.Firebase.CloudMessaging;
 using Microsoft.Maui.Graphics;
 using Color = Microsoft.Maui.Graphics.Color;
 

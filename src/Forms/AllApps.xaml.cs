@@ -4,12 +4,9 @@ using System.Threading.Tasks;
 using System.Collections.Generic;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
-using CommunityToolkit.Maui.Core.Extensions;
 using System.Text.Json;
 using TornMentEdition.Entities;
-using Plugin.Firebase.CloudMessaging;
 using TornMentEdition.Resources.Strings;
-using Android.Database;
 using System.Globalization;
 namespace TornMentEdition.Forms;
 

@@ -8,7 +8,7 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.ApplicationModel;
 using Newtonsoft.Json;
-using TornMentEdition.Entities.cEntityGames;
+using static TornMentEdition.Entities.cEntityGames;
 using TornMentEdition.Resources.Strings;
 
 namespace TornMentEdition.Forms;

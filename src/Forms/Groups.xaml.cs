@@ -13,4 +13,19 @@ public partial class Groups : ContentPage
         {
         }
     }
+
+    /// <summary>
+    /// Nested, private and sealed, so only Groups can create instances and no type can derive
+    /// from it. It declares no fields, so every instance carries no state.
+    /// </summary>
+    private sealed class LocalScope
+    {
+        /// <summary>
+        /// Declaring this constructor with no parameters gives the same behaviour as the
+        /// compiler-supplied default constructor.
+        /// </summary>
+        public LocalScope()
+        {
+        }
+    }
 }

@@ -1,15 +1,12 @@
 using Microsoft.Maui.Controls;
 using TornMentEdition.Helpers;
 using System.Net.Mail;
-using Plugin.Firebase.CloudMessaging;
-using Plugin.Firebase.Auth;
 using System.Text.Json;
 using System.Net.Http.Json;
 using System.Net.Http;
 using Microsoft.Maui.Graphics;
 
 using TornMentEdition.ConsultasAPI;
-using TornMentEdition.Servicos;
 using Microsoft.Maui.Devices;
 using Microsoft.Maui.ApplicationModel;
 

@@ -1,5 +1,4 @@
 using TornMentEdition;
-using CommunityToolkit.Maui.Core;
 
 namespace TornMentEdition.Forms;
 

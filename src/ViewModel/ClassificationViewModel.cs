@@ -4,7 +4,6 @@ using System.Windows.Input;
 using CommunityToolkit.Mvvm.ComponentModel;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json;
-using Plugin.Firebase.CloudMessaging;
 using TornMentEdition.Entities;
 #nullable enable
 

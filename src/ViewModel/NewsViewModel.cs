@@ -7,7 +7,6 @@ using System.Text;
 using System.Net.Http;
 using Newtonsoft.Json.Linq;
 using System.Globalization;
-using TornMentEdition.Injector.Service.LocalSql;
 
 namespace TornMentEdition.ViewModel
 {

@@ -20,9 +20,10 @@ using Newtonsoft.Json.Converters;
 using CommunityToolkit.Mvvm.ComponentModel;
 using TornMentEdition.Classes;
 using Microsoft.Maui.Graphics;
-using Plugin.Firebase.Crashlytics;
 using TornMentEdition.Models;
-using TornMentEdition.Entities.cEntityGames;
+using static TornMentEdition.Entities.cEntityGames;
+using Fixture = TornMentEdition.Entities.cEntityGames.Fixture;
+using cjogosdia = TornMentEdition.Entities.cEntityGames.cjogosdia;
 
 
 namespace TornMentEdition.ViewModel

@@ -11,7 +11,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using TornMentEdition.Entities;
 using Preferences = Microsoft.Maui.Storage.Preferences;
-using CommunityToolkit.Maui.Core.Extensions;
 using System.Buffers.Text;
 using Font = Microsoft.Maui.Font;
 using Microsoft.Maui.Controls;

@@ -11,7 +11,6 @@ using System.Net.Http;
 using Newtonsoft.Json;
 using System.Net.NetworkInformation;
 using System.Data.SqlTypes;
-using CommunityToolkit.Maui.Core.Extensions;
 using System.ComponentModel;
 
 namespace TornMentEdition.ViewModel

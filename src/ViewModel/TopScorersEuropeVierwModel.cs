@@ -9,7 +9,6 @@ using System.Windows.Input;
 using TornMentEdition.Entities;
 using Microsoft.Maui.Controls;
 using System.Data.Common;
-using CommunityToolkit.Maui.Alerts;
 using Microsoft.Maui;
 using Newtonsoft.Json;
 using System;

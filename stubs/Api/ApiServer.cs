@@ -1,0 +1,25 @@
+// Stand-in for the app's web API and the news feed. Every answer is computed from the data folder
+// and the request's query; paths and query names are matched without regard to case.
+namespace TornMentEdition.Api;
+
+public static class ApiServer
+{
+    public static string DefaultDataDir => Path.Combine(AppContext.BaseDirectory, "data");
+
+    /// <summary>
+    /// Starts the stand-in on 127.0.0.1 (port 0: a free one).
+    /// </summary>
+    public static async Task<WebApplication> StartAsync(string dataDir, int port = 0)
+    {
+        var builder = WebApplication.CreateSlimBuilder();
+        builder.Logging.ClearProviders();
+        builder.WebHost.UseUrls($"http://127.0.0.1:{port}");
+        var app = builder.Build();
+        var data = new ApiData(dataDir);
+        app.MapNextGames(data);
+        await app.StartAsync();
+        return app;
+    }
+
+    public static string Address(WebApplication app) => app.Urls.First();
+}
