@@ -8,6 +8,7 @@ using System.Text.Json;
 using TornMentEdition.Entities;
 using TornMentEdition.Resources.Strings;
 using System.Globalization;
+using TornMentEdition.Helpers;
 namespace TornMentEdition.Forms;
 
 public partial class AllApps : ContentPage
@@ -83,7 +84,7 @@ public partial class AllApps : ContentPage
             using (HttpClient client = new HttpClient())
             {
                 string directorypath = AppDomain.CurrentDomain.BaseDirectory;
-                string url = "https://webservice.example/api/Content/GetAllLeagues?_Credencials=YOUR_CREDENTIALS";
+                string url = UtilsAPI.apilocal + "/api/Content/GetAllLeagues?_Credencials=YOUR_CREDENTIALS";
                      
              
                 var jsonString = await client.GetStringAsync(url);

@@ -10,6 +10,7 @@ using Microsoft.Maui.ApplicationModel;
 using Newtonsoft.Json;
 using static TornMentEdition.Entities.cEntityGames;
 using TornMentEdition.Resources.Strings;
+using TornMentEdition.Helpers;
 
 namespace TornMentEdition.Forms;
 
@@ -90,7 +91,7 @@ public partial class AllGoals : ContentPage
                 string credenciais = "YOUR_CREDENTIALS";
 
 
-                string _T = "https://webservice.example/api/Report/GetLatestHighLights?_Credencials=" + credenciais + "&_League=" + idleague.ToString();
+                string _T = UtilsAPI.apilocal + "/api/Report/GetLatestHighLights?_Credencials=" + credenciais + "&_League=" + idleague.ToString();
 
                 var response = await client.GetStringAsync(_T);
                 // NullValueHandling.Ignore leaves a property at its default when the JSON holds

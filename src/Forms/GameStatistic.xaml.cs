@@ -8,6 +8,7 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using Newtonsoft.Json;
 using TornMentEdition.Entities;
+using TornMentEdition.Helpers;
 
 namespace TornMentEdition.Forms;
 
@@ -199,7 +200,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
         try{
             using (HttpClient client = new HttpClient())
             {
-                var _AskIdGame = "https://webservice.statsapi.example/api/content/GetGameData?_GameId="+_IdGame.ToString()+"&_Credencials=YOUR_API_CREDENTIAL";  
+                var _AskIdGame = UtilsAPI.apilocal + "/api/content/GetGameData?_GameId="+_IdGame.ToString()+"&_Credencials=YOUR_API_CREDENTIAL";  
                 string json = await client.GetStringAsync(_AskIdGame);
                 // A null result, such as a JSON body of "null", is replaced with an object marked
                 // as an error. Its empty player lists then reach the Count checks below.
@@ -1240,7 +1241,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
             ActivityIndicator3.IsRunning = true;
             using (HttpClient client = new HttpClient())
             {
-                var _AskIdGame = "https://webservice2.statsapi.example/api/Content/GetGameData?_IdGame="+_LocalGameId.ToString()+"&_Parte="+_Parte+"&_Credencials=YOUR_API_CREDENTIAL";  
+                var _AskIdGame = UtilsAPI.apilocal + "/api/Content/GetGameData?_IdGame="+_LocalGameId.ToString()+"&_Parte="+_Parte+"&_Credencials=YOUR_API_CREDENTIAL";  
                 string json = await client.GetStringAsync(_AskIdGame);
                 var _ReturnCall = JsonConvert.DeserializeObject<cEntityGameStatistics>(json,new JsonSerializerSettings
                 {

@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using TornMentEdition.Entities;
+using TornMentEdition.Helpers;
 
 namespace TornMentEdition.Forms;
 
@@ -78,7 +79,7 @@ public partial class TeamOfWeek : ContentPage
             {
                 // Season, league and day are joined into the query as they are, with no URL
                 // encoding of the league value.
-                var url = "https://webservice.tournament.example/api/Report/GetWeekTeam?_Season=" + _Season + "&_League=" + _League + "&_Day=" + _Day;                
+                var url = UtilsAPI.apilocal + "/api/Report/GetWeekTeam?_Season=" + _Season + "&_League=" + _League + "&_Day=" + _Day;                
                 List<cEntityTopPlayers> ListOfPlayers = new List<cEntityTopPlayers>();
                 // Any failure in the request, the JSON or the indexing below lands in the empty
                 // catch. The finally block then shows the player stack with whatever it already

@@ -5,6 +5,7 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json;
 using TornMentEdition.Entities;
+using TornMentEdition.Helpers;
 #nullable enable
 
 namespace TornMentEdition.ViewModel
@@ -92,11 +93,11 @@ namespace TornMentEdition.ViewModel
                     {
                         // _Liga and _Action are concatenated without URL encoding, so a value
                         // containing '&' or '=' changes the query string.
-                        liga = "https://api.example/api/Bet/GetMyLeague?league=" + _Liga + "&action=" + _Action;
+                        liga = UtilsAPI.apilocal + "/api/Bet/GetMyLeague?league=" + _Liga + "&action=" + _Action;
                     }
                     else
                     {
-                        liga = "https://api.example/api/Bet/GetMyLeagueMLS?league=" + _Liga2 + "&action=" + _Action;
+                        liga = UtilsAPI.apilocal + "/api/Bet/GetMyLeagueMLS?league=" + _Liga2 + "&action=" + _Action;
                     }
 
                     string Response = await client.GetStringAsync(liga);

@@ -8,6 +8,7 @@ using System.Collections.ObjectModel;
 using Newtonsoft.Json;
 using System.Net.Http.Headers;
 using TornMentEdition.Models;
+using TornMentEdition.Helpers;
 
 namespace TornMentEdition.ViewModel
 {
@@ -196,7 +197,7 @@ namespace TornMentEdition.ViewModel
             {
                 using (var client = new HttpClient())
                 {
-                    string url = "https://webservice.example/api/Report/GetAppLanguages?_Language=" + _Language;
+                    string url = UtilsAPI.apilocal + "/api/Report/GetAppLanguages?_Language=" + _Language;
                     var _returnMobile = await client.GetStringAsync(url);
                     // Null values in the JSON leave the entity's defaults in place.
                     var _returnMobile2 = JsonConvert.DeserializeObject<List<cEntityConfigLanguage>>(_returnMobile, new JsonSerializerSettings

@@ -11,6 +11,7 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using System.Net.NetworkInformation;
 using System.Linq;
+using TornMentEdition.Helpers;
 
 namespace TornMentEdition.ViewModel
 {
@@ -168,7 +169,7 @@ namespace TornMentEdition.ViewModel
 
                 using (var client = new HttpClient())
                 {
-                    string url = "https://webservice2.scorebook.example/api/Content/GetLeagueCalendar?_League=" + _Liga + "&_Epoca=" + _StatEpoca.ToString() + "&_Credencials=YOUR_CREDENTIALS";
+                    string url = UtilsAPI.apilocal + "/api/Content/GetLeagueCalendar?_League=" + _Liga + "&_Epoca=" + _StatEpoca.ToString() + "&_Credencials=YOUR_CREDENTIALS";
                     var content = await client.GetStringAsync(url);
                     List<cEntityLeagueCalendar> _CalendarList = JsonConvert.DeserializeObject<List<cEntityLeagueCalendar>>(content, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
 
@@ -292,7 +293,7 @@ namespace TornMentEdition.ViewModel
 
                 using (var client = new HttpClient())
                 {
-                    string url = "https://webservice.scorebook.example/api/Bet/GetMyGamesLeague?day="+_Day.ToString()+ "&liga="+_Liga+ "&epoca="+_Epoca.ToString()+ "&_Utc="+_utcStr2+"";
+                    string url = UtilsAPI.apilocal + "/api/Bet/GetMyGamesLeague?day="+_Day.ToString()+ "&liga="+_Liga+ "&epoca="+_Epoca.ToString()+ "&_Utc="+_utcStr2+"";
                     var content = await client.GetStringAsync(url);
                     cEntityGames.cjogosdia _GamesList = JsonConvert.DeserializeObject<cEntityGames.cjogosdia>(content);
 

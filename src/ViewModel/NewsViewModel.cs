@@ -7,6 +7,7 @@ using System.Text;
 using System.Net.Http;
 using Newtonsoft.Json.Linq;
 using System.Globalization;
+using TornMentEdition.Helpers;
 
 namespace TornMentEdition.ViewModel
 {
@@ -187,14 +188,14 @@ namespace TornMentEdition.ViewModel
 			// language matches none of its branches.
 			_Find = Task.Run(() => NewsSearchString()).Result; ;
 			List<cEntityNews> _ListNews = new List<cEntityNews>();
-			urlString = "https://news.google.com/rss?" + HL;
+			urlString = UtilsAPI.apinews + "/rss?" + HL;
 			if (_Theme != null)
 			{
 				if (_Theme != "")
 				{
                     // A non-empty _Theme selects the topic section feed and clears _Find, so the
                     // search URL below is not built and the topic wins over the league search.
-                    urlString = "https://news.google.com/rss/headlines/section/topic/" + _Theme + "?" + HL; ;
+                    urlString = UtilsAPI.apinews + "/rss/headlines/section/topic/" + _Theme + "?" + HL; ;
                     _Find = "";
 
 				}
@@ -205,7 +206,7 @@ namespace TornMentEdition.ViewModel
 				{
 					// The search terms are appended unencoded, so a space in them, as in "la
 					// liga", goes into the query string as it stands.
-					urlString = "https://news.google.com/rss/search?q=" + _Find + "&" + HL;
+					urlString = UtilsAPI.apinews + "/rss/search?q=" + _Find + "&" + HL;
 				}
 			}
 

@@ -24,6 +24,7 @@ using TornMentEdition.Models;
 using static TornMentEdition.Entities.cEntityGames;
 using Fixture = TornMentEdition.Entities.cEntityGames.Fixture;
 using cjogosdia = TornMentEdition.Entities.cEntityGames.cjogosdia;
+using TornMentEdition.Helpers;
 
 
 namespace TornMentEdition.ViewModel
@@ -536,7 +537,7 @@ namespace TornMentEdition.ViewModel
 
                     // _Lastrecord carries the page counter, not a game id. The counter goes up by
                     // one per page: 0, then 1, then 2.
-                    var response = await client.GetAsync("https://webservice.fixturefeed.example/api/Content/GetMyNextGamesByDate?_GameDate=" + _Today +
+                    var response = await client.GetAsync(UtilsAPI.apilocal + "/api/Content/GetMyNextGamesByDate?_GameDate=" + _Today +
                         "&LeagueId=" + _OneLeagueId + "&_Utc=" + _UtcTime.ToString() + "&_Lastrecord=" + _LastGameId.ToString() + "&_Version=1");
 
                     if (!response.IsSuccessStatusCode)

@@ -15,6 +15,7 @@ using System.Buffers.Text;
 using Font = Microsoft.Maui.Font;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
+using TornMentEdition.Helpers;
 
 namespace TornMentEdition.ViewModel
 {
@@ -208,7 +209,7 @@ namespace TornMentEdition.ViewModel
                 using (var client = new HttpClient())
                 {
                     string Url2 = "";
-                    Url2 = "https://webservice.players.example/api/Content/ListPlayers?_Entidade=0" +
+                    Url2 = UtilsAPI.apilocal + "/api/Content/ListPlayers?_Entidade=0" +
                      "&_Credencials=YOUR_CREDENTIALS&_Position=" + posicao + "&_Country=" + pais + "&_PlayerName=" + pname + "" +
                         "&_Ligue=" + ppliga + "&_Language=" + ppLanguage + "&_LastRecord= " + _LastGameId.ToString() + "&_Version=1" +
                         "&_OldValue=" + _LastValId;

@@ -11,6 +11,7 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using TornMentEdition.Entities;
+using TornMentEdition.Helpers;
 
 namespace TornMentEdition.ViewModel
 {
@@ -431,7 +432,7 @@ namespace TornMentEdition.ViewModel
                         if (_status == "Away Or Draw") _status = "X2";
                         if (_status == "Home Or Away") _status = "12";
 
-                        _URL = "https://webservice.predictions.example/api/Content/GetMyGamesByDateV2?_GameDate=" + date + "&_Tip=" + _status + "&_Utc=" + App._utctime.ToString() + "&_Version=1&_LastRecord=" + _LastGameId.ToString() + "&_LastHour=" + _LastHour;
+                        _URL = UtilsAPI.apilocal + "/api/Content/GetMyGamesByDateV2?_GameDate=" + date + "&_Tip=" + _status + "&_Utc=" + App._utctime.ToString() + "&_Version=1&_LastRecord=" + _LastGameId.ToString() + "&_LastHour=" + _LastHour;
                         try
                         {
                             // Any download or parse error is swallowed here, leaving objcj as the

@@ -6,6 +6,7 @@ using System.Windows.Input;
 using TornMentEdition.Entities;
 using Newtonsoft.Json;
 using System.Net.Http;
+using TornMentEdition.Helpers;
 
 namespace TornMentEdition.ViewModel
 {
@@ -131,7 +132,7 @@ namespace TornMentEdition.ViewModel
                 using (HttpClient client = new HttpClient())
                 {
                     string url = null;
-                    url = "https://webservice.example/api/Content/ListPlayers?_Entidade=" + _Club.ToString() + "&_Credencials=YOUR_CREDENTIALS&_Ligue=" + liga + "&_Language=" + language + "&_LastRecord=" + _LastGameId.ToString() + "&_Version=1";
+                    url = UtilsAPI.apilocal + "/api/Content/ListPlayers?_Entidade=" + _Club.ToString() + "&_Credencials=YOUR_CREDENTIALS&_Ligue=" + liga + "&_Language=" + language + "&_LastRecord=" + _LastGameId.ToString() + "&_Version=1";
 
                     string json = await client.GetStringAsync(url);
                     List<cEntityPlayer>? player2 = JsonConvert.DeserializeObject<List<cEntityPlayer>>(json, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });

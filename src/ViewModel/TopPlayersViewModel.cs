@@ -12,6 +12,7 @@ using Newtonsoft.Json;
 using System.Net.NetworkInformation;
 using System.Data.SqlTypes;
 using System.ComponentModel;
+using TornMentEdition.Helpers;
 
 namespace TornMentEdition.ViewModel
 {
@@ -162,7 +163,7 @@ namespace TornMentEdition.ViewModel
                 using (var client = new HttpClient())
                 {
                     var urlName =
-        $"https://webservice.scores-service.example/api/Report/GetSeasonBestPlayers?_Season=" +
+        UtilsAPI.apilocal + $"/api/Report/GetSeasonBestPlayers?_Season=" +
         $"{_Epoca}" + "&_League=" + $"{_Liga}" + "&_Position=" + $"{_Position}";
                     string jsonString = await client.GetStringAsync(urlName);
                     List<cEntityTopPlayers> _produtos
@@ -221,7 +222,7 @@ namespace TornMentEdition.ViewModel
                 using (var client = new HttpClient())
                 {
                     var urlName =
-                        $"https://webservice1.scores-service.example/api/Content/GetLeagueSeasons?_League=" +
+                        UtilsAPI.apilocal + $"/api/Content/GetLeagueSeasons?_League=" +
                         $"{lcLiga}" + $"&_Credencials=YOUR_CREDENTIALS";
 
                     string jsonString = await client.GetStringAsync(urlName);

@@ -14,6 +14,7 @@ using Newtonsoft.Json;
 using System;
 using System.ComponentModel;
 using System.Net.Http.Json;
+using TornMentEdition.Helpers;
 
 namespace TornMentEdition.ViewModel
 {
@@ -154,7 +155,7 @@ namespace TornMentEdition.ViewModel
 				using (HttpClient client = new HttpClient())
 				{
 						 
-					string url = "https://webservice.scores.example/api/Content/ListLigueTopScores?_Credencials=YOUR_CREDENTIALS&_Version=1&_Page=" + _LastGameId.ToString();
+					string url = UtilsAPI.apilocal + "/api/Content/ListLigueTopScores?_Credencials=YOUR_CREDENTIALS&_Version=1&_Page=" + _LastGameId.ToString();
 					string json = await client.GetStringAsync(url);
 
 					List<cEntityPlayer> posts = JsonConvert.DeserializeObject<List<cEntityPlayer>>(json, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });

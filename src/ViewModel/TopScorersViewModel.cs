@@ -9,6 +9,7 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using Newtonsoft.Json;
 using TornMentEdition.Entities;
+using TornMentEdition.Helpers;
 
 namespace TornMentEdition.ViewModel
 {
@@ -132,7 +133,7 @@ namespace TornMentEdition.ViewModel
                 using (var client = new HttpClient())
                 {
 
-                    string url = "https://webservice.example/api/Content/ListLigueTopScores?_Entidade="
+                    string url = UtilsAPI.apilocal + "/api/Content/ListLigueTopScores?_Entidade="
                         + _Liga + "&_Credencials=YOUR_CREDENTIALS&_Version=1&_Page="
                         + _LastGameId.ToString();
 

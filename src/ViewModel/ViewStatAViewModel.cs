@@ -7,6 +7,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using System.Collections.ObjectModel;
 using System.Runtime.InteropServices;
+using TornMentEdition.Helpers;
 
 namespace TornMentEdition.ViewModel
 {
@@ -970,7 +971,7 @@ namespace TornMentEdition.ViewModel
 
                     // _Club, _Club2 and _Liga are read here, after the delay, and joined into the
                     // query string as they stand.
-                    string url = "https://webservice.statsfeed.example/Api/Report/GetAllGameStatsV2?_Home=" + _Club.ToString() + "&_Away=" + _Club2.ToString() + "&_League=" + _Liga + "&_Credencials=";
+                    string url = UtilsAPI.apilocal + "/Api/Report/GetAllGameStatsV2?_Home=" + _Club.ToString() + "&_Away=" + _Club2.ToString() + "&_League=" + _Liga + "&_Credencials=";
                     // GetStringAsync throws HttpRequestException for a non-success status, which
                     // the catch below receives.
                     var json1 = await client.GetStringAsync(url);
