@@ -4,6 +4,13 @@ namespace TornMentEdition.Api;
 
 public static class ApiServer
 {
+    static int active;
+
+    /// <summary>
+    /// Requests being answered now, in every running stand-in.
+    /// </summary>
+    public static int Active => active;
+
     public static string DefaultDataDir => Path.Combine(AppContext.BaseDirectory, "data");
 
     /// <summary>
@@ -16,6 +23,12 @@ public static class ApiServer
         builder.WebHost.UseUrls($"http://127.0.0.1:{port}");
         var app = builder.Build();
         var data = new ApiData(dataDir);
+        app.Use(async (context, next) =>
+        {
+            Interlocked.Increment(ref active);
+            try { await next(context); }
+            finally { Interlocked.Decrement(ref active); }
+        });
         app.MapNextGames(data);
         await app.StartAsync();
         return app;
