@@ -18,6 +18,10 @@ public partial class MainPage : ContentPage
         var tile = (cEntityBanner)((BindableObject)sender).BindingContext;
         switch (tile.cId)
         {
+            case 2:
+            case 99:
+                await Navigation.PushAsync(new Classification(App._AppLiga, 0, 0, ""));
+                break;
             case 3:
                 await Navigation.PushAsync(new TopScorers());
                 break;
