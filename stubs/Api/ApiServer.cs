@@ -31,6 +31,7 @@ public static class ApiServer
         });
         app.MapNextGames(data);
         app.MapMatchDays(data);
+        app.MapClassification(data);
         await app.StartAsync();
         return app;
     }
