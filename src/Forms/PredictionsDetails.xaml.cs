@@ -12,6 +12,16 @@ namespace TornMentEdition.Forms;
 
 public partial class PredictionsDetails : ContentPage
 {
+    private int _PubGameId;
+    private string _LocalLiga;
+    private int _Team1;
+    private int _Team2;
+    private string _LogoHome;
+    private string _LogoAway;
+    private string _Team1Name;
+    private string _Team2Name;
+    private int _IsLoadStat;
+
 	public PredictionsDetails(Fixture _Data)
 	{
 		InitializeComponent();
