@@ -32,6 +32,7 @@ public static class ApiServer
         app.MapNextGames(data);
         app.MapMatchDays(data);
         app.MapClassification(data);
+        app.MapGameStats(data);
         await app.StartAsync();
         return app;
     }
