@@ -1,0 +1,116 @@
+using Microsoft.Maui.Graphics;
+using TornMentEdition.Entities;
+using TornMentEdition.Forms;
+using TornMentEdition.Host;
+using TornMentEdition.ViewModel;
+
+namespace TornMentEdition.Tests;
+
+public class PredictionsDetailsTests
+{
+    // A predicted game as the Predictions list hands it on: Millfield United (104) at home to
+    // Kingsport City (103).
+    static Fixture Game(string home = "104") => new()
+    {
+        idgame = 5048, liga = "ELC", leagueName = "England - Championship", contry_img = "englandflag.png",
+        casa = home, fora = "103", homeTeamName = "Millfield United", awayTeamName = "Kingsport City",
+        logohome = "team104.png", logoaway = "team103.png", _date = "2026-05-01", _time = "20:00",
+        Odd1 = 2.40m, Oddx = 3.10m, Odd2 = 2.90m, Odd1x = 1.35m, Oddx2 = 1.50m, Odd12 = 1.30m,
+        OddMore05 = 1.05m, OddMore15 = 1.30m, OddMore25 = 2.00m, OddLess05 = 9.00m, OddLess15 = 3.40m, OddLess25 = 1.80m,
+    };
+
+    static ViewStatAViewModel Open(Phone phone, Fixture game)
+    {
+        var vm = phone.Ui.Invoke(() =>
+        {
+            var page = new PredictionsDetails(game);
+            phone.Window.Page.Navigation.PushAsync(page);
+            return (ViewStatAViewModel)page.BindingContext;
+        });
+        Assert.True(phone.WaitUntil(() => !vm.IsVisible));
+        phone.Settle();
+        return vm;
+    }
+
+    static bool Shown(Phone phone, string name) =>
+        phone.Ui.Invoke(() => phone.CurrentPage.FindByName<VisualElement>(name).IsVisible);
+
+    [Fact]
+    public void The_details_show_the_game_its_odds_the_statistics_and_each_tab()
+    {
+        using var phone = Phone.Start();
+        var vm = Open(phone, Game());
+        var text = phone.Render();
+        foreach (var shown in new[] { "England - Championship", "2026-05-01 20:00", "Millfield United", "Kingsport City", "[ 1 - 2.40]", "[ X - 3.10]" })
+            Assert.Contains(shown, text);
+        // Values in €; Millfield's last four home games: W D D D, 6 of 12 points.
+        Assert.Contains("96,000,000€  Team Value  210,000,000€", text);
+        Assert.Contains("50%  Form  83%", text);
+        Assert.Matches(@"\d\d%  Ball Possession Average  \d\d%", text);
+        Assert.Equal(("1-0", Colors.Green, Colors.DarkOrange), phone.Ui.Invoke(() => (vm.HomeL1, vm.BoxHomeL1BackgroundColor, vm.BoxHomeL2BackgroundColor)));
+
+        phone.Step("tap:Matchs");
+        Assert.False(Shown(phone, "EcrUm"));
+        var (home, away, head) = phone.Ui.Invoke(() => (vm.ListViewGames.ToList(), vm.ListViewGamesAway.ToList(), vm.ListViewGamesHead.ToList()));
+        Assert.All(home, g => Assert.Equal(104, g.idcasa));
+        Assert.All(away, g => Assert.Equal(103, g.idfora));
+        Assert.All(head, g => Assert.Equal(new[] { 103, 104 }, new[] { g.idcasa, g.idfora }.Order()));
+        Assert.Contains("Northbridge Rovers | 1-1", phone.Render());
+        // Millfield's away games: its goals first, the opponent in awayTeamName.
+        phone.Step("tap:AwayGamesBtn");
+        home = phone.Ui.Invoke(() => vm.ListViewGames.ToList());
+        Assert.NotEmpty(home);
+        Assert.All(home, g => Assert.Equal((104, g.homeTeamName), (g.idfora, g.awayTeamName)));
+        Assert.Contains("Northbridge Rovers | 0-2", phone.Render());
+
+        phone.Step("tap:Odds");
+        Assert.True(Shown(phone, "EcrQuatro"));
+        Assert.Contains("[ +2.5 - 2.00]", phone.Render());
+        phone.Step("tap:Statistics");
+        Assert.True(Shown(phone, "EcrUm"));
+        Assert.False(Shown(phone, "EcrQuatro"));
+    }
+
+    [Fact]
+    public void Table_and_the_team_buttons_open_the_standings_and_each_clubs_squad()
+    {
+        using var phone = Phone.Start();
+        Open(phone, Game());
+        phone.Step("tap:Table");
+        var table = Assert.IsType<ClassificationViewModel>(phone.Ui.Invoke(() => phone.CurrentPage.BindingContext));
+        Assert.Equal(("ELC", 104, 103), (table._Liga, table._Team1, table._Team2));
+        phone.Step("back");
+        phone.Step("tap:96,000,000€");
+        var squad = Assert.IsType<TeamPlayersViewModel>(phone.Ui.Invoke(() => phone.CurrentPage.BindingContext));
+        Assert.Equal(104, squad._Club);
+        Assert.Contains("96,000,000€", phone.Render());
+        phone.Step("back");
+        phone.Step("tap:Matchs");
+        phone.Step("tap:AllGamesBtn1");
+        squad = Assert.IsType<TeamPlayersViewModel>(phone.Ui.Invoke(() => phone.CurrentPage.BindingContext));
+        Assert.Equal((103, "team103.png"), (squad._Club, squad._Emblema));
+    }
+
+    [Fact]
+    public void A_listed_game_without_halves_alerts_and_one_with_halves_opens_its_statistics()
+    {
+        using var phone = Phone.Start();
+        Open(phone, Game());
+        phone.Step("tap:Matchs");
+        phone.Step("select:Northbridge Rovers");
+        Assert.Contains("alert: ATENTION | No summary available for now", Phone.Printed);
+        Assert.IsType<PredictionsDetails>(phone.CurrentPage);
+        phone.Step("select:Ashcombe Town");
+        Assert.IsType<GameStatistic>(phone.CurrentPage);
+    }
+
+    [Fact]
+    public void A_club_outside_the_league_leaves_the_statistics_empty()
+    {
+        using var phone = Phone.Start();
+        var vm = Open(phone, Game(home: "999"));
+        Assert.Null(phone.Ui.Invoke(() => vm._HomeTeamValue));
+        Assert.Empty(phone.Ui.Invoke(() => vm.ListViewGames.ToList()));
+        Assert.Contains("Team Value", phone.Render());
+    }
+}
