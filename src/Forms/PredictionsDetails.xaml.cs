@@ -142,8 +142,8 @@ public partial class PredictionsDetails : ContentPage
         _BtAwayWin.Text=" 2 - "+_Data.Odd2.ToString();
 
         _BtHomeOrDraw.Text = " 1X - "+_Data.Odd1x.ToString();
-        _BtAwayOrDraw.Text=" X2 - "+_Data.Odd12.ToString();
-        _BtHomeOrAway.Text=" 12 - "+_Data.Oddx2.ToString();
+        _BtAwayOrDraw.Text=" X2 - "+_Data.Oddx2.ToString();
+        _BtHomeOrAway.Text=" 12 - "+_Data.Odd12.ToString();
 
         _BtGoalsMore5.Text=" +0.5 - "+_Data.OddMore05.ToString();
         _BtGoalsMore15.Text=" +1.5 - "+_Data.OddMore15.ToString();
