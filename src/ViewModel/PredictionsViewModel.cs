@@ -886,7 +886,7 @@ namespace TornMentEdition.ViewModel
                                 objcj.fixtures[m].derrotascasa = objcj.fixtures[m].derrotascasa.Replace("%", "");
                                 objcj.fixtures[m].empatescasa = objcj.fixtures[m].empatescasa.Replace("%", "");
                                 perc_val = (decimal)(int.Parse(objcj.fixtures[m].derrotascasa) + int.Parse(objcj.fixtures[m].empatescasa));
-                                odd_val = (decimal)objcj.fixtures[m].Odd12;
+                                odd_val = (decimal)objcj.fixtures[m].Oddx2;
                                 objcj.fixtures[m].textresult = "X2";
                                 objcj.fixtures[m].textperc = perc_val.ToString();
                                 objcj.fixtures[m].textodd = odd_val.ToString();
@@ -914,7 +914,7 @@ namespace TornMentEdition.ViewModel
                                 objcj.fixtures[m].derrotascasa = objcj.fixtures[m].derrotascasa.Replace("%", "");
                                 objcj.fixtures[m].vitoriascasa = objcj.fixtures[m].vitoriascasa.Replace("%", "");
                                 perc_val = (decimal)(int.Parse(objcj.fixtures[m].vitoriascasa) + int.Parse(objcj.fixtures[m].derrotascasa));
-                                odd_val = (decimal)objcj.fixtures[m].Oddx2;
+                                odd_val = (decimal)objcj.fixtures[m].Odd12;
                                 objcj.fixtures[m].textresult = "12";
                                 objcj.fixtures[m].textperc = perc_val.ToString();
                                 objcj.fixtures[m].textodd = odd_val.ToString();
@@ -936,6 +936,7 @@ namespace TornMentEdition.ViewModel
                             // equal scores.
                             if (objcj.fixtures[m].prevgolosh == "X" && objcj.fixtures[m].prevgolosa == "")
                             {
+                                objcj.fixtures[m].empatescasa = objcj.fixtures[m].empatescasa.Replace("%", "");
                                 perc_val = (decimal)int.Parse(objcj.fixtures[m].empatescasa);
                                 odd_val = (decimal)objcj.fixtures[m].Oddx;
                                 objcj.fixtures[m].textresult = "X";
@@ -961,11 +962,11 @@ namespace TornMentEdition.ViewModel
 
                             objcj.fixtures[m].gameBet = temp.ToString("0");
 
-                            // The percent sign removed for parsing is put back for display. Fields
-                            // that never had it stripped now carry two signs.
-                            objcj.fixtures[m].vitoriascasa = objcj.fixtures[m].vitoriascasa + "%";
-                            objcj.fixtures[m].empatescasa = objcj.fixtures[m].empatescasa + "%";
-                            objcj.fixtures[m].derrotascasa = objcj.fixtures[m].derrotascasa + "%";
+                            // The percent sign removed for parsing is put back for display, once
+                            // also on the fields that never had it stripped.
+                            objcj.fixtures[m].vitoriascasa = objcj.fixtures[m].vitoriascasa.Replace("%", "") + "%";
+                            objcj.fixtures[m].empatescasa = objcj.fixtures[m].empatescasa.Replace("%", "") + "%";
+                            objcj.fixtures[m].derrotascasa = objcj.fixtures[m].derrotascasa.Replace("%", "") + "%";
 
                             _ListNewsShow.Add(objcj.fixtures[m]);
                         }
