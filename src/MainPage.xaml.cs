@@ -21,6 +21,9 @@ public partial class MainPage : ContentPage
             case 3:
                 await Navigation.PushAsync(new TopScorers());
                 break;
+            case 52:
+                await Navigation.PushAsync(new Predictions());
+                break;
         }
     }
 }
