@@ -25,6 +25,9 @@ public partial class MainPage : ContentPage
             case 3:
                 await Navigation.PushAsync(new TopScorers());
                 break;
+            case 52:
+                await Navigation.PushAsync(new Predictions());
+                break;
         }
     }
 }
