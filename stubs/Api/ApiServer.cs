@@ -30,6 +30,7 @@ public static class ApiServer
             finally { Interlocked.Decrement(ref active); }
         });
         app.MapNextGames(data);
+        app.MapNewsConfig(data);
         await app.StartAsync();
         return app;
     }
