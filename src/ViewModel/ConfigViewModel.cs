@@ -120,11 +120,11 @@ namespace TornMentEdition.ViewModel
                 // to hold a single language.
                 await Task.Run(() =>
                 {
-                    DeleteLanguage();
+                    return DeleteLanguage();
                 });
                 await Task.Run(() =>
                 {
-                    InsertLanguage(_MyGame2);
+                    return InsertLanguage(_MyGame2);
                 });
                 OldselectedItem = SelectedItem;
             }
@@ -151,7 +151,7 @@ namespace TornMentEdition.ViewModel
             return _Return;
         }
 
-        private async void DeleteLanguage()
+        private async Task DeleteLanguage()
         {
             List<EntityLanguageTable> _Result = new List<EntityLanguageTable>();
             TodoItemDatabase _Favorites = new TodoItemDatabase();
@@ -173,7 +173,7 @@ namespace TornMentEdition.ViewModel
             }
         }
 
-        private async void InsertLanguage(EntityLanguageTable _Lang)
+        private async Task InsertLanguage(EntityLanguageTable _Lang)
         {
             try
             {
