@@ -403,7 +403,8 @@ public sealed class Phone : IDisposable
     }
 
     /// <summary>
-    /// The one-line text of a leaf control; "" for a leaf that shows nothing; null for a container.
+    /// The one-line text of a leaf control (a named image: its file); "" for a leaf that shows
+    /// nothing; null for a container.
     /// </summary>
     static string Line(Element e) => e switch
     {
@@ -414,6 +415,7 @@ public sealed class Phone : IDisposable
         Switch s => (s.StyleId ?? "switch") + ": " + (s.IsToggled ? "on" : "off"),
         Picker pk => (pk.Title ?? pk.StyleId ?? "picker") + ": " + (pk.SelectedIndex >= 0 && pk.SelectedIndex < pk.Items.Count ? pk.Items[pk.SelectedIndex] : ""),
         DatePicker dp => (dp.StyleId ?? "date") + ": " + dp.Date?.ToString("yyyy-MM-dd"),
+        Image im when im.StyleId != null && im.Source is FileImageSource { File.Length: > 0 } f => "(" + f.File + ")",
         Image or BoxView or ActivityIndicator or Microsoft.Maui.Controls.Shapes.Shape => "",
         BannerAd => "",
         _ => null,
