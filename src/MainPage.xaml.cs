@@ -1,5 +1,6 @@
 using TornMentEdition.Entities;
 using TornMentEdition.Forms;
+using TornMentEdition.ViewModel;
 
 namespace TornMentEdition;
 
@@ -8,6 +9,19 @@ public partial class MainPage : ContentPage
     public MainPage()
     {
         InitializeComponent();
+    }
+
+    /// <summary>
+    /// After a language change (App.ParamReloadApp), reloads the header and tiles in the new language.
+    /// </summary>
+    protected override void OnAppearing()
+    {
+        base.OnAppearing();
+        if (App.ParamReloadApp)
+        {
+            App.ParamReloadApp = false;
+            ((NextGamesViewmodel)BindingContext).IsRefreshing = true;
+        }
     }
 
     /// <summary>
@@ -20,6 +34,12 @@ public partial class MainPage : ContentPage
         {
             case 3:
                 await Navigation.PushAsync(new TopScorers());
+                break;
+            case 4:
+                await Navigation.PushAsync(new News());
+                break;
+            case 95:
+                await Navigation.PushAsync(new Config());
                 break;
         }
     }
