@@ -33,6 +33,7 @@ public static class ApiServer
         app.MapMatchDays(data);
         app.MapClassification(data);
         app.MapPredictions(data);
+        app.MapNewsConfig(data);
         await app.StartAsync();
         return app;
     }
