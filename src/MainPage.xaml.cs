@@ -41,6 +41,7 @@ public partial class MainPage : ContentPage
                 break;
             case 52:
                 await Navigation.PushAsync(new Predictions());
+                break;
             case 4:
                 await Navigation.PushAsync(new News());
                 break;
