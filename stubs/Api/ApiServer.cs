@@ -30,6 +30,8 @@ public static class ApiServer
             finally { Interlocked.Decrement(ref active); }
         });
         app.MapNextGames(data);
+        app.MapTopPlayers(data);
+        app.MapPlayersDatabase(data);
         await app.StartAsync();
         return app;
     }
