@@ -21,6 +21,12 @@ public partial class MainPage : ContentPage
             case 3:
                 await Navigation.PushAsync(new TopScorers());
                 break;
+            case 5:
+                await Navigation.PushAsync(new TopPlayers());
+                break;
+            case 10:
+                await Navigation.PushAsync(new PlayersDatabase());
+                break;
         }
     }
 }

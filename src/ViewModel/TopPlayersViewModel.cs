@@ -131,6 +131,10 @@ namespace TornMentEdition.ViewModel
             _Epoca = 0;
             _DoLoad = false;
             LoadCommand = new Command(LoadTopPlayersGames);           
+            // The seasons load as the page opens; the first one, set as _Epoca once the page
+            // listens, loads its players.
+            _Isbusy1 = true;
+            LoadEpocas();
         }
         /// <summary>
         /// Sets _DoLoad, which starts LoadTopPlayersGames through RaisePropertyChanged.
