@@ -48,6 +48,12 @@ public partial class MainPage : ContentPage
             case 95:
                 await Navigation.PushAsync(new Config());
                 break;
+            case 5:
+                await Navigation.PushAsync(new TopPlayers());
+                break;
+            case 10:
+                await Navigation.PushAsync(new PlayersDatabase());
+                break;
         }
     }
 }

@@ -34,6 +34,7 @@ public static class ApiServer
         app.MapClassification(data);
         app.MapPredictions(data);
         app.MapNewsConfig(data);
+        app.MapTopPlayers(data);
         await app.StartAsync();
         return app;
     }

@@ -6,7 +6,8 @@ public static class ClassificationEndpoints
 {
     /// <summary>
     /// GetMyLeague and GetMyLeagueMLS: the table of league (its newest season) from the finished
-    /// games; ListPlayers: the squad of the club _Entidade, 15 a page by _LastRecord (the page index).
+    /// games; ListPlayers: the squad of the club _Entidade, 15 a page by _LastRecord (the page index),
+    /// or the players database when _Entidade is 0.
     /// </summary>
     public static void MapClassification(this WebApplication app, ApiData data)
     {
@@ -15,8 +16,7 @@ public static class ClassificationEndpoints
         app.MapGet("/api/Content/ListPlayers", (HttpRequest req) =>
         {
             int club = int.TryParse(req.Query["_Entidade"], out var c) ? c : 0;
-            // _Entidade=0: the players database (issue 8)
-            if (club == 0) return Results.Json(new List<object>());
+            if (club == 0) return PlayersDatabaseEndpoints.PlayersDatabase(req, data);
             int page = int.TryParse(req.Query["_LastRecord"], out var n) ? n : 0;
             return Results.Json(data.Players.Where(p => p.team == club).OrderBy(p => p.number)
                 .Skip(page * 15).Take(15).Select(p => PlayerRow(data, p)).ToList());
