@@ -94,6 +94,10 @@ public sealed class Phone : IDisposable
         Window = (Window)app.CreateWindow(null);
         Window.Handler = new PhoneHandler(context);
         GiveHandlers();
+        // A pushed page gets its handler at once, as on the phone, so an alert it raises before
+        // the step settles reaches the screen.
+        Window.ModalPushed += (_, _) => GiveHandlers();
+        if (Window.Page is NavigationPage nav) nav.Pushed += (_, _) => GiveHandlers();
     }
 
     static Task<bool> Alert(Page page, AlertArguments alert)
