@@ -18,6 +18,9 @@ public partial class MainPage : ContentPage
         var tile = (cEntityBanner)((BindableObject)sender).BindingContext;
         switch (tile.cId)
         {
+            case 25:
+                await Navigation.PushAsync(new Jornadas());
+                break;
             case 3:
                 await Navigation.PushAsync(new TopScorers());
                 break;
