@@ -36,6 +36,9 @@ public partial class MainPage : ContentPage
             case 99:
                 await Navigation.PushAsync(new Classification(App._AppLiga, 0, 0, ""));
                 break;
+            case 25:
+                await Navigation.PushAsync(new Jornadas());
+                break;
             case 3:
                 await Navigation.PushAsync(new TopScorers());
                 break;

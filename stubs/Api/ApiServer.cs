@@ -35,6 +35,7 @@ public static class ApiServer
         app.MapPredictions(data);
         app.MapNewsConfig(data);
         app.MapTopPlayers(data);
+        app.MapSchedule(data);
         await app.StartAsync();
         return app;
     }
