@@ -30,6 +30,7 @@ public static class ApiServer
             finally { Interlocked.Decrement(ref active); }
         });
         app.MapNextGames(data);
+        app.MapHighlightsAndScorers(data);
         await app.StartAsync();
         return app;
     }
