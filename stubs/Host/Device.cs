@@ -51,6 +51,21 @@ sealed class PhoneAppInfo : IAppInfo
 }
 
 /// <summary>
+/// The device: an Android phone.
+/// </summary>
+sealed class PhoneDeviceInfo : IDeviceInfo
+{
+    public string Model => "Phone";
+    public string Manufacturer => "Stand-in";
+    public string Name => "Phone";
+    public string VersionString => "14";
+    public Version Version => new(14, 0);
+    public DevicePlatform Platform => DevicePlatform.Android;
+    public DeviceIdiom Idiom => DeviceIdiom.Phone;
+    public DeviceType DeviceType => DeviceType.Virtual;
+}
+
+/// <summary>
 /// Named font sizes ("Title", "Small"...) in device units.
 /// </summary>
 sealed class PhoneFontSizes : IFontNamedSizeService
@@ -91,7 +106,12 @@ sealed class PhoneHandler : IViewHandler
     public void Invoke(string command, object args = null)
     {
         if (command == nameof(IStackNavigation.RequestNavigation) && args is NavigationRequest request)
+        {
+            // A page shown gets its handler at once, as the phone's renderer gives it one.
+            foreach (var page in request.NavigationStack.OfType<Page>().Where(p => p.Handler == null))
+                page.Handler = new PhoneHandler(MauiContext);
             ((IStackNavigation)VirtualView).NavigationFinished(request.NavigationStack);
+        }
     }
 
     public void DisconnectHandler() { }

@@ -65,6 +65,7 @@ public sealed class Phone : IDisposable
         SetEssential(typeof(FileSystem), "SetCurrent", new PhoneFileSystem(phone.Home));
         SetEssential(typeof(Browser), "SetDefault", new PhoneBrowser());
         SetEssential(typeof(AppInfo), "SetCurrent", new PhoneAppInfo());
+        SetEssential(typeof(DeviceInfo), "SetCurrent", new PhoneDeviceInfo());
         if (ui == null)
         {
             // The phone's language setting.
@@ -209,7 +210,8 @@ public sealed class Phone : IDisposable
 
     bool Matches(Element e, string text) =>
         (e.StyleId?.Contains(text, StringComparison.OrdinalIgnoreCase) ?? false)
-        || Text(e).Contains(text, StringComparison.OrdinalIgnoreCase);
+        || Text(e).Contains(text, StringComparison.OrdinalIgnoreCase)
+        || (e is ImageButton { Source: FileImageSource image } && image.File.Contains(text, StringComparison.OrdinalIgnoreCase));
 
     static void Tap(Element e)
     {
