@@ -21,6 +21,19 @@ public partial class MainPage : ContentPage
             case 3:
                 await Navigation.PushAsync(new TopScorers());
                 break;
+            case 55:
+            case 35:
+                await Navigation.PushAsync(new AllApps());
+                break;
+            case 30:
+                await Navigation.PushAsync(new AllGoals());
+                break;
+            case 51:
+                await Navigation.PushAsync(new TopScorersEurope());
+                break;
+            case 97:
+                await Browser.OpenAsync("https://play.google.com/store/apps/details?id=" + AppInfo.PackageName, BrowserLaunchMode.External);
+                break;
         }
     }
 }
