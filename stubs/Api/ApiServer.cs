@@ -36,6 +36,7 @@ public static class ApiServer
         app.MapNewsConfig(data);
         app.MapTopPlayers(data);
         app.MapSchedule(data);
+        app.MapHighlightsAndScorers(data);
         await app.StartAsync();
         return app;
     }
