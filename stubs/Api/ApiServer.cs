@@ -33,6 +33,11 @@ public static class ApiServer
         app.MapMatchDays(data);
         app.MapClassification(data);
         app.MapGameStats(data);
+        app.MapPredictions(data);
+        app.MapNewsConfig(data);
+        app.MapTopPlayers(data);
+        app.MapSchedule(data);
+        app.MapHighlightsAndScorers(data);
         await app.StartAsync();
         return app;
     }

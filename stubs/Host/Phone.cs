@@ -65,6 +65,7 @@ public sealed class Phone : IDisposable
         SetEssential(typeof(FileSystem), "SetCurrent", new PhoneFileSystem(phone.Home));
         SetEssential(typeof(Browser), "SetDefault", new PhoneBrowser());
         SetEssential(typeof(AppInfo), "SetCurrent", new PhoneAppInfo());
+        SetEssential(typeof(DeviceInfo), "SetCurrent", new PhoneDeviceInfo());
         if (ui == null)
         {
             // The phone's language setting.
@@ -94,6 +95,10 @@ public sealed class Phone : IDisposable
         Window = (Window)app.CreateWindow(null);
         Window.Handler = new PhoneHandler(context);
         GiveHandlers();
+        // A pushed page gets its handler at once, as on the phone, so an alert it raises before
+        // the step settles reaches the screen.
+        Window.ModalPushed += (_, _) => GiveHandlers();
+        if (Window.Page is NavigationPage nav) nav.Pushed += (_, _) => GiveHandlers();
     }
 
     static Task<bool> Alert(Page page, AlertArguments alert)
@@ -209,7 +214,8 @@ public sealed class Phone : IDisposable
 
     bool Matches(Element e, string text) =>
         (e.StyleId?.Contains(text, StringComparison.OrdinalIgnoreCase) ?? false)
-        || Text(e).Contains(text, StringComparison.OrdinalIgnoreCase);
+        || Text(e).Contains(text, StringComparison.OrdinalIgnoreCase)
+        || (e is ImageButton { Source: FileImageSource image } && image.File.Contains(text, StringComparison.OrdinalIgnoreCase));
 
     static void Tap(Element e)
     {
@@ -403,7 +409,8 @@ public sealed class Phone : IDisposable
     }
 
     /// <summary>
-    /// The one-line text of a leaf control; "" for a leaf that shows nothing; null for a container.
+    /// The one-line text of a leaf control (a named image: its file); "" for a leaf that shows
+    /// nothing; null for a container.
     /// </summary>
     static string Line(Element e) => e switch
     {
@@ -414,6 +421,7 @@ public sealed class Phone : IDisposable
         Switch s => (s.StyleId ?? "switch") + ": " + (s.IsToggled ? "on" : "off"),
         Picker pk => (pk.Title ?? pk.StyleId ?? "picker") + ": " + (pk.SelectedIndex >= 0 && pk.SelectedIndex < pk.Items.Count ? pk.Items[pk.SelectedIndex] : ""),
         DatePicker dp => (dp.StyleId ?? "date") + ": " + dp.Date?.ToString("yyyy-MM-dd"),
+        Image im when im.StyleId != null && im.Source is FileImageSource { File.Length: > 0 } f => "(" + f.File + ")",
         Image or BoxView or ActivityIndicator or Microsoft.Maui.Controls.Shapes.Shape => "",
         BannerAd => "",
         _ => null,
