@@ -1,3 +1,5 @@
+using TornMentEdition.Entities;
+
 namespace TornMentEdition.Forms;
 
 public partial class Predictions : ContentPage
@@ -10,5 +12,13 @@ public partial class Predictions : ContentPage
 	public Predictions()
 	{
 		InitializeComponent();
+	}
+
+	/// <summary>
+	/// The box button: opens the details of its game.
+	/// </summary>
+	async private void Details_Clicked(object sender, EventArgs e)
+	{
+		await Navigation.PushAsync(new PredictionsDetails((Fixture)((Button)sender).BindingContext));
 	}
 }
