@@ -8,28 +8,23 @@ namespace TornMentEdition.Tests;
 
 public class PredictionsDetailsTests
 {
-    // A predicted game as the Predictions list hands it on: Millfield United (104) at home to
-    // Kingsport City (103).
-    static Fixture Game(string home = "104") => new()
+    static ViewStatAViewModel Wait(Phone phone, ViewStatAViewModel vm)
     {
-        idgame = 5048, liga = "ELC", leagueName = "England - Championship", contry_img = "englandflag.png",
-        casa = home, fora = "103", homeTeamName = "Millfield United", awayTeamName = "Kingsport City",
-        logohome = "team104.png", logoaway = "team103.png", _date = "2026-05-01", _time = "20:00",
-        Odd1 = 2.40m, Oddx = 3.10m, Odd2 = 2.90m, Odd1x = 1.35m, Oddx2 = 1.50m, Odd12 = 1.30m,
-        OddMore05 = 1.05m, OddMore15 = 1.30m, OddMore25 = 2.00m, OddLess05 = 9.00m, OddLess15 = 3.40m, OddLess25 = 1.80m,
-    };
-
-    static ViewStatAViewModel Open(Phone phone, Fixture game)
-    {
-        var vm = phone.Ui.Invoke(() =>
-        {
-            var page = new PredictionsDetails(game);
-            phone.Window.Page.Navigation.PushAsync(page);
-            return (ViewStatAViewModel)page.BindingContext;
-        });
         Assert.True(phone.WaitUntil(() => !vm.IsVisible));
         phone.Settle();
         return vm;
+    }
+
+    // Today's predicted game Millfield United (104) - Kingsport City (103), opened from its box in
+    // the Predictions list.
+    static (ViewStatAViewModel, Fixture) Open(Phone phone)
+    {
+        phone.Step("tap:Predictions");
+        phone.Step("select:Millfield United");
+        var game = phone.Ui.Invoke(() => ((PredictionsViewModel)phone.CurrentPage.BindingContext)._ListNewsShow.Single(g => g.casa == "104"));
+        phone.Step("tap:More Predictions");
+        var page = Assert.IsType<PredictionsDetails>(phone.CurrentPage);
+        return (Wait(phone, phone.Ui.Invoke(() => (ViewStatAViewModel)page.BindingContext)), game);
     }
 
     static bool Shown(Phone phone, string name) =>
@@ -39,9 +34,9 @@ public class PredictionsDetailsTests
     public void The_details_show_the_game_its_odds_the_statistics_and_each_tab()
     {
         using var phone = Phone.Start();
-        var vm = Open(phone, Game());
+        var (vm, game) = Open(phone);
         var text = phone.Render();
-        foreach (var shown in new[] { "England - Championship", "2026-05-01 20:00", "Millfield United", "Kingsport City", "[ 1 - 2.40]", "[ X - 3.10]" })
+        foreach (var shown in new[] { "England - Championship", game._date, "Millfield United", "Kingsport City", "[ 1 - " + game.Odd1 + "]", "[ X - " + game.Oddx + "]" })
             Assert.Contains(shown, text);
         // Values in €; Millfield's last four home games: W D D D, 6 of 12 points.
         Assert.Contains("96,000,000€  Team Value  210,000,000€", text);
@@ -65,7 +60,7 @@ public class PredictionsDetailsTests
 
         phone.Step("tap:Odds");
         Assert.True(Shown(phone, "EcrQuatro"));
-        Assert.Contains("[ +2.5 - 2.00]", phone.Render());
+        Assert.Contains("[ +2.5 - " + game.OddMore25 + "]", phone.Render());
         phone.Step("tap:Statistics");
         Assert.True(Shown(phone, "EcrUm"));
         Assert.False(Shown(phone, "EcrQuatro"));
@@ -75,7 +70,7 @@ public class PredictionsDetailsTests
     public void Table_and_the_team_buttons_open_the_standings_and_each_clubs_squad()
     {
         using var phone = Phone.Start();
-        Open(phone, Game());
+        Open(phone);
         phone.Step("tap:Table");
         var table = Assert.IsType<ClassificationViewModel>(phone.Ui.Invoke(() => phone.CurrentPage.BindingContext));
         Assert.Equal(("ELC", 104, 103), (table._Liga, table._Team1, table._Team2));
@@ -95,7 +90,7 @@ public class PredictionsDetailsTests
     public void A_listed_game_without_halves_alerts_and_one_with_halves_opens_its_statistics()
     {
         using var phone = Phone.Start();
-        Open(phone, Game());
+        Open(phone);
         phone.Step("tap:Matchs");
         phone.Step("select:Northbridge Rovers");
         Assert.Contains("alert: ATENTION | No summary available for now", Phone.Printed);
@@ -108,7 +103,13 @@ public class PredictionsDetailsTests
     public void A_club_outside_the_league_leaves_the_statistics_empty()
     {
         using var phone = Phone.Start();
-        var vm = Open(phone, Game(home: "999"));
+        var game = new Fixture { idgame = 1, liga = "ELC", casa = "999", fora = "103", homeTeamName = "Nowhere", awayTeamName = "Kingsport City" };
+        var vm = Wait(phone, phone.Ui.Invoke(() =>
+        {
+            var page = new PredictionsDetails(game);
+            phone.Window.Page.Navigation.PushAsync(page);
+            return (ViewStatAViewModel)page.BindingContext;
+        }));
         Assert.Null(phone.Ui.Invoke(() => vm._HomeTeamValue));
         Assert.Empty(phone.Ui.Invoke(() => vm.ListViewGames.ToList()));
         Assert.Contains("Team Value", phone.Render());
