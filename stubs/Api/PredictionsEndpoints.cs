@@ -38,6 +38,8 @@ public static class PredictionsEndpoints
     {
         int home = (int)Math.Round(p.home * 100), draw = (int)Math.Round(p.draw * 100), away = (int)Math.Round(p.away * 100);
         var f = data.Fixture(g);
+        // The match details show the day and the time side by side.
+        f["_date"] = data.KickOff(g).ToString("yyyy-MM-dd");
         f["prevgolosh"] = tip.Contains('1') ? "1" : tip.StartsWith('X') ? "X" : "";
         f["prevgolosa"] = tip.Length == 2 ? tip[1..] : tip == "2" ? "2" : "";
         f["games_percentprev"] = ApiData.Percent(((tip.Contains('1') ? home : 0) + (tip.Contains('X') ? draw : 0) + (tip.Contains('2') ? away : 0)) / 100.0);
