@@ -32,7 +32,7 @@ public sealed class Phone : IDisposable
     /// <summary>
     /// How long the screen must stay quiet before a step counts as settled.
     /// </summary>
-    public int QuietMs { get; set; } = 1200;
+    public int QuietMs { get; set; } = 300;
 
     public UiThread Ui => ui;
     public WebApplication Api { get; private set; }
@@ -130,12 +130,13 @@ public sealed class Phone : IDisposable
     static Page Top(Page page) => page is NavigationPage nav ? nav.CurrentPage : page;
 
     /// <summary>
-    /// Waits until the app has done its work: the UI thread and the API stand-in both quiet.
+    /// Waits until the app has done its work: its loads finished, the UI thread and the API
+    /// stand-in both quiet.
     /// </summary>
     public void Settle()
     {
         var end = Environment.TickCount64 + 30000;
-        while (Environment.TickCount64 < end && (Ui.IdleFor < QuietMs || ApiServer.Active > 0))
+        while (Environment.TickCount64 < end && (Ui.IdleFor < QuietMs || Ui.Operations > 0 || ApiServer.Active > 0))
             Thread.Sleep(20);
         Ui.Invoke(GiveHandlers);
     }

@@ -42,6 +42,17 @@ public sealed class UiThread : SynchronizationContext, IDispatcher, IDispatcherP
     /// </summary>
     public long IdleFor => queue.Count > 0 || busy == 1 ? 0 : Environment.TickCount64 - lastWork;
 
+    int operations;
+
+    /// <summary>
+    /// The app's async void methods (its loads) started on this thread and not yet finished.
+    /// </summary>
+    public int Operations => operations;
+
+    public override void OperationStarted() => Interlocked.Increment(ref operations);
+
+    public override void OperationCompleted() => Interlocked.Decrement(ref operations);
+
     public override void Post(SendOrPostCallback d, object state) => queue.Add(() => d(state));
 
     public override void Send(SendOrPostCallback d, object state) => Invoke(() => d(state));
