@@ -12,5 +12,17 @@ for (int i = 0; i < args.Length; i++)
 }
 using var phone = Phone.Start(data, home);
 foreach (var step in steps)
-    phone.Step(step);
+{
+    try
+    {
+        phone.Step(step);
+    }
+    catch (ArgumentException e)
+    {
+        Console.Write(phone.Render());
+        Console.Error.WriteLine("step " + step + ": " + e.Message);
+        return 1;
+    }
+}
 Console.Write(phone.Render());
+return 0;
