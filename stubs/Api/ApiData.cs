@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text.Json;
 
 namespace TornMentEdition.Api;
@@ -51,9 +52,62 @@ public class ApiData
     {
         var played = Games.Where(g => Finished(g) && KickOff(g) < before && (g.home == team || g.away == team)).ToList();
         if (played.Count == 0) return (1, 1);
-        double scored = played.Sum(g => g.home == team ? g.homeGoals.Value : g.awayGoals.Value);
-        double conceded = played.Sum(g => g.home == team ? g.awayGoals.Value : g.homeGoals.Value);
+        double scored = played.Sum(g => Goals(g, team).scored);
+        double conceded = played.Sum(g => Goals(g, team).conceded);
         return (scored / played.Count, conceded / played.Count);
+    }
+
+    /// <summary>
+    /// A finished game's goals seen from one of its teams.
+    /// </summary>
+    public static (int scored, int conceded) Goals(Game g, int team) =>
+        g.home == team ? (g.homeGoals.Value, g.awayGoals.Value) : (g.awayGoals.Value, g.homeGoals.Value);
+
+    /// <summary>
+    /// A team's players' ratings in one finished game: 6 plus 1 for a win (0.5 for a draw), 1.5 a
+    /// goal; keepers and defenders 1 for a clean sheet and -0.5 a goal conceded; midfielders and
+    /// forwards 0.25 a team goal. The team's goals go to its scorers (players with goals, most
+    /// first) in turn, starting at the one the game's id picks.
+    /// </summary>
+    public IEnumerable<(Player player, double rating)> Ratings(Game g, int team)
+    {
+        var (scored, conceded) = Goals(g, team);
+        var players = Players.Where(p => p.team == team).ToList();
+        var scorers = players.Where(p => p.goals > 0).OrderByDescending(p => p.goals).ThenBy(p => p.id).ToList();
+        var goals = Enumerable.Range(0, scorers.Count == 0 ? 0 : scored)
+            .Select(k => scorers[(g.id + k) % scorers.Count].id).ToList();
+        foreach (var p in players)
+        {
+            double rating = 6 + (scored > conceded ? 1 : scored == conceded ? 0.5 : 0) + 1.5 * goals.Count(id => id == p.id);
+            if (p.position is "Goalkeeper" or "Defender")
+                rating += conceded == 0 ? 1 : -0.5 * conceded;
+            else
+                rating += 0.25 * scored;
+            yield return (p, rating);
+        }
+    }
+
+    /// <summary>
+    /// A player in the app's cEntityPlayer shape.
+    /// </summary>
+    public Dictionary<string, object> PlayerRow(Player p)
+    {
+        var team = Team(p.team);
+        return new Dictionary<string, object>
+        {
+            ["playerid"] = p.id,
+            ["nome"] = p.name,
+            ["clubeid"] = team.id.ToString(),
+            ["clube"] = team.name,
+            ["imagemclube"] = team.logo,
+            ["idade"] = p.age.ToString(),
+            ["imagem"] = p.photo,
+            ["posicao"] = p.position,
+            ["pais"] = p.country,
+            ["numero"] = p.number.ToString(),
+            ["valor"] = "€" + p.value.ToString("0.0", CultureInfo.InvariantCulture) + "m",
+            ["valorDecimal"] = p.value.ToString(CultureInfo.InvariantCulture),
+        };
     }
 
     /// <summary>

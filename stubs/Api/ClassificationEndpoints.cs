@@ -1,5 +1,3 @@
-using System.Globalization;
-
 namespace TornMentEdition.Api;
 
 public static class ClassificationEndpoints
@@ -19,31 +17,8 @@ public static class ClassificationEndpoints
             if (club == 0) return PlayersDatabaseEndpoints.PlayersDatabase(req, data);
             int page = int.TryParse(req.Query["_LastRecord"], out var n) ? n : 0;
             return Results.Json(data.Players.Where(p => p.team == club).OrderBy(p => p.number)
-                .Skip(page * 15).Take(15).Select(p => PlayerRow(data, p)).ToList());
+                .Skip(page * 15).Take(15).Select(data.PlayerRow).ToList());
         });
-    }
-
-    /// <summary>
-    /// A player in the app's cEntityPlayer shape.
-    /// </summary>
-    public static Dictionary<string, object> PlayerRow(ApiData data, Player p)
-    {
-        var team = data.Team(p.team);
-        return new Dictionary<string, object>
-        {
-            ["playerid"] = p.id,
-            ["nome"] = p.name,
-            ["clubeid"] = team.id.ToString(),
-            ["clube"] = team.name,
-            ["imagemclube"] = team.logo,
-            ["idade"] = p.age.ToString(),
-            ["imagem"] = p.photo,
-            ["posicao"] = p.position,
-            ["pais"] = p.country,
-            ["numero"] = p.number.ToString(),
-            ["valor"] = "€" + p.value.ToString("0.0", CultureInfo.InvariantCulture) + "m",
-            ["valorDecimal"] = p.value.ToString(CultureInfo.InvariantCulture),
-        };
     }
 
     /// <summary>
@@ -62,8 +37,7 @@ public static class ClassificationEndpoints
         {
             var results = played.Where(g => g.home == team || g.away == team).Select(g =>
             {
-                int scored = g.home == team ? g.homeGoals.Value : g.awayGoals.Value;
-                int conceded = g.home == team ? g.awayGoals.Value : g.homeGoals.Value;
+                var (scored, conceded) = ApiData.Goals(g, team);
                 return (scored, conceded, mark: scored > conceded ? "W" : scored == conceded ? "D" : "L");
             }).ToList();
             return (team, results, points: results.Sum(r => r.mark == "W" ? 3 : r.mark == "D" ? 1 : 0),

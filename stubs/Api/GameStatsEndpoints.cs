@@ -58,9 +58,9 @@ public static class GameStatsEndpoints
         });
     }
 
-    static int Scored(int team, Game g) => g.home == team ? g.homeGoals.Value : g.awayGoals.Value;
+    static int Scored(int team, Game g) => ApiData.Goals(g, team).scored;
 
-    static int Conceded(int team, Game g) => g.home == team ? g.awayGoals.Value : g.homeGoals.Value;
+    static int Conceded(int team, Game g) => ApiData.Goals(g, team).conceded;
 
     static int Points(int team, Game g) =>
         Scored(team, g) > Conceded(team, g) ? 3 : Scored(team, g) == Conceded(team, g) ? 1 : 0;

@@ -61,19 +61,11 @@ public static class HighlightsAndScorersEndpoints
                 .Where(p => p.goals > 0 && (string.IsNullOrEmpty(league) || data.Games.Any(g => g.league == league && (g.home == p.team || g.away == p.team))))
                 .OrderByDescending(p => p.goals).ThenBy(p => p.name)
                 .Skip(page * 10).Take(10)
-                .Select(p => new Dictionary<string, object>
+                .Select(p =>
                 {
-                    ["playerid"] = p.id,
-                    ["nome"] = p.name,
-                    ["imagem"] = p.photo,
-                    ["clubeid"] = p.team.ToString(),
-                    ["clube"] = data.Team(p.team).name,
-                    ["imagemclube"] = data.Team(p.team).logo,
-                    ["posicao"] = p.position,
-                    ["pais"] = p.country,
-                    ["idade"] = p.age.ToString(),
-                    ["numero"] = p.number.ToString(),
-                    ["valor"] = p.goals.ToString(),
+                    var row = data.PlayerRow(p);
+                    row["valor"] = p.goals.ToString();
+                    return row;
                 }));
         });
     }

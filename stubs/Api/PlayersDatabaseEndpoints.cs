@@ -1,5 +1,3 @@
-using System.Globalization;
-
 namespace TornMentEdition.Api;
 
 public static class PlayersDatabaseEndpoints
@@ -28,25 +26,10 @@ public static class PlayersDatabaseEndpoints
             .Skip(page * 15).Take(15)
             .Select(p =>
             {
-                var team = data.Team(p.team);
-                string value = p.value.ToString(CultureInfo.InvariantCulture);
-                return new
-                {
-                    clubeid = team.id.ToString(),
-                    clube = team.name,
-                    nome = p.name,
-                    idade = p.age.ToString(),
-                    imagem = p.photo,
-                    posicao = p.position,
-                    valor = value + "M",
-                    pais = p.country,
-                    numero = p.number.ToString(),
-                    imagemclube = team.logo,
-                    playerid = p.id,
-                    valorDecimal = value,
-                    listapaises = countries,
-                    listaposicao = positions,
-                };
+                var row = data.PlayerRow(p);
+                row["listapaises"] = countries;
+                row["listaposicao"] = positions;
+                return row;
             }).ToList();
         return Results.Json(rows);
     }

@@ -8,7 +8,7 @@ public static class ScheduleEndpoints
     /// GetLeagueCalendar: the matchdays of _League's season _Epoca (its newest season when 0),
     /// each with the league's seasons (newest first) and the current matchday (the first with a
     /// game not yet played, else the last). GetMyGamesLeague: the games of a matchday.
-    /// GetWeekTeam: the matchday's best eleven (see WeekTeam).
+    /// GetWeekTeam: the matchday's best eleven (see WeekTeam, rated by ApiData.Ratings).
     /// </summary>
     public static void MapSchedule(this WebApplication app, ApiData data)
     {
@@ -66,59 +66,18 @@ public static class ScheduleEndpoints
     {
         if (games.Count == 0 || games.Any(g => !data.Finished(g))) return new();
         var rated = games.SelectMany(g => new[] { (g, g.home), (g, g.away) })
-            .SelectMany(t => Ratings(data, t.g, t.Item2)).ToList();
+            .SelectMany(t => data.Ratings(t.g, t.Item2).Select(r => (game: t.g, r.player, r.rating))).ToList();
         return Lines.SelectMany(l => rated.Where(r => r.player.position == l.position)
                 .OrderByDescending(r => r.rating).ThenByDescending(r => r.player.value).ThenBy(r => r.player.id)
                 .Take(l.count))
             .Select((r, i) => Row(data, r.game, r.player, r.rating, i + 1)).ToList();
     }
 
-    /// <summary>
-    /// A team's players' ratings in one game: 6 plus 1 for a win (0.5 for a draw), 1.5 a goal;
-    /// keepers and defenders 1 for a clean sheet and -0.5 a goal conceded; midfielders and
-    /// forwards 0.25 a team goal. The team's goals go to its scorers (players with goals, most
-    /// first) in turn, starting at the one the game's id picks.
-    /// </summary>
-    static IEnumerable<(Game game, Player player, double rating)> Ratings(ApiData data, Game g, int team)
-    {
-        int scored = g.home == team ? g.homeGoals.Value : g.awayGoals.Value;
-        int conceded = g.home == team ? g.awayGoals.Value : g.homeGoals.Value;
-        var players = data.Players.Where(p => p.team == team).ToList();
-        var scorers = players.Where(p => p.goals > 0).OrderByDescending(p => p.goals).ThenBy(p => p.id).ToList();
-        var goals = Enumerable.Range(0, scorers.Count == 0 ? 0 : scored)
-            .Select(k => scorers[(g.id + k) % scorers.Count].id).ToList();
-        foreach (var p in players)
-        {
-            double rating = 6 + (scored > conceded ? 1 : scored == conceded ? 0.5 : 0) + 1.5 * goals.Count(id => id == p.id);
-            if (p.position is "Goalkeeper" or "Defender")
-                rating += conceded == 0 ? 1 : -0.5 * conceded;
-            else
-                rating += 0.25 * scored;
-            yield return (g, p, rating);
-        }
-    }
-
     static Dictionary<string, object> Row(ApiData data, Game g, Player p, double rating, int pos)
     {
-        var team = data.Team(p.team);
-        return new Dictionary<string, object>
-        {
-            ["game_id"] = g.id,
-            ["player_id"] = p.id,
-            ["TEAM_ID"] = team.id,
-            ["team_name"] = team.name,
-            ["team_logo"] = team.logo,
-            ["player_nr"] = p.number,
-            ["player_name"] = p.name,
-            ["player_value"] = p.value.ToString(CultureInfo.InvariantCulture),
-            ["player_stats"] = rating.ToString("0.0", CultureInfo.InvariantCulture),
-            ["POSITION"] = p.position,
-            ["photo_url"] = p.photo,
-            ["nationality"] = p.country,
-            ["pos"] = pos,
-            ["totalgames"] = 1,
-            ["totalclassification"] = rating,
-            ["averageclassification"] = rating,
-        };
+        var row = TopPlayersEndpoints.Row(data, p, pos, new List<double> { rating });
+        row["game_id"] = g.id;
+        row["player_stats"] = rating.ToString("0.0", CultureInfo.InvariantCulture);
+        return row;
     }
 }
