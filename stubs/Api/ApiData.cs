@@ -1,3 +1,4 @@
+// Part of the API stand-in: the data folder's leagues, teams, games and players, and the figures computed from them.
 using System.Globalization;
 using System.Text.Json;
 
@@ -129,8 +130,13 @@ public class ApiData
         double sum = pH + pD + pA;
         pH /= sum; pD /= sum; pA /= sum;
         string tip = pH >= pD && pH >= pA ? "1" : pA > pD ? "2" : "X";
-        return new Prediction(pH, pD, pA, (int)Math.Round(lh), (int)Math.Round(la), tip);
+        return new Prediction(pH, pD, pA, (int)Math.Round(lh), (int)Math.Round(la), tip, lh + la);
     }
+
+    /// <summary>
+    /// The chance of a Poisson count with mean l being n or fewer.
+    /// </summary>
+    public static double AtMost(double l, int n) => Enumerable.Range(0, n + 1).Sum(k => Poisson(l, k));
 
     static double Poisson(double l, int k)
     {
@@ -184,6 +190,7 @@ public class ApiData
 }
 
 /// <summary>
-/// A game's predicted chances (0..1), expected score and outcome ("1", "X" or "2").
+/// A game's predicted chances (0..1), expected score, outcome ("1", "X" or "2") and expected
+/// total goals.
 /// </summary>
-public record Prediction(double home, double draw, double away, int homeGoals, int awayGoals, string tip);
+public record Prediction(double home, double draw, double away, int homeGoals, int awayGoals, string tip, double goals);

@@ -1,3 +1,4 @@
+// Part of the API stand-in: answers the league tables (GetMyLeague, GetMyLeagueMLS) and a club's squad (ListPlayers).
 namespace TornMentEdition.Api;
 
 public static class ClassificationEndpoints

@@ -1,3 +1,4 @@
+// Part of the API stand-in: answers the two clubs' compared statistics of a game (GetAllGameStatsV2).
 namespace TornMentEdition.Api;
 
 public static class GameStatsEndpoints

@@ -1,3 +1,4 @@
+// Part of the API stand-in: answers the leagues, the latest highlights, a game's data and the top scorers.
 using System.Globalization;
 
 namespace TornMentEdition.Api;

@@ -1,3 +1,4 @@
+// Part of the API stand-in: answers the match days by stadium (match-days).
 namespace TornMentEdition.Api;
 
 public static class MatchDaysEndpoints

@@ -1,3 +1,4 @@
+// Part of the API stand-in: answers the news feed (RSS) and the app's languages (GetAppLanguages).
 using System.Text;
 using System.Xml.Linq;
 

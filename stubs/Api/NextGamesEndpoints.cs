@@ -1,3 +1,4 @@
+// Part of the API stand-in: answers a league's next games from a date (GetMyNextGamesByDate).
 using System.Globalization;
 
 namespace TornMentEdition.Api;

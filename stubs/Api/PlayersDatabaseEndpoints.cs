@@ -1,3 +1,4 @@
+// Part of the API stand-in: answers the players database search (ListPlayers with _Entidade=0).
 namespace TornMentEdition.Api;
 
 public static class PlayersDatabaseEndpoints

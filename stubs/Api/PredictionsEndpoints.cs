@@ -1,3 +1,4 @@
+// Part of the API stand-in: answers the predicted games of a day with their odds (GetMyGamesByDateV2).
 using System.Globalization;
 
 namespace TornMentEdition.Api;
@@ -32,7 +33,7 @@ public static class PredictionsEndpoints
 
     /// <summary>
     /// The game's fixture with its tip split in two parts ("1"/"X" and "X"/"2"), the chances as
-    /// whole percents ("45.00%"), the tip's chance and the odds of every outcome.
+    /// whole percents ("45.00%"), the tip's chance and the odds of every outcome and goal line.
     /// </summary>
     static Dictionary<string, object> Prediction(ApiData data, Game g, Prediction p, string tip)
     {
@@ -52,6 +53,12 @@ public static class PredictionsEndpoints
         f["Odd1x"] = Odd(p.home + p.draw);
         f["Oddx2"] = Odd(p.draw + p.away);
         f["Odd12"] = Odd(p.home + p.away);
+        // The goal lines: over n.5 is more than n goals in all, under n.5 is n or fewer.
+        for (int n = 0; n <= 2; n++)
+        {
+            f["OddMore" + n + "5"] = Odd(1 - ApiData.AtMost(p.goals, n));
+            f["OddLess" + n + "5"] = Odd(ApiData.AtMost(p.goals, n));
+        }
         return f;
     }
 

@@ -1,3 +1,4 @@
+// Part of the API stand-in: answers a season's matchdays, their games and the team of a matchday.
 using System.Globalization;
 
 namespace TornMentEdition.Api;

@@ -1,3 +1,4 @@
+// Part of the API stand-in: answers a league's seasons and their best players.
 using System.Globalization;
 
 namespace TornMentEdition.Api;

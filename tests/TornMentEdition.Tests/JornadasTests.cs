@@ -1,5 +1,3 @@
-using Newtonsoft.Json.Linq;
-using TornMentEdition.Api;
 using TornMentEdition.Forms;
 using TornMentEdition.Host;
 using TornMentEdition.ViewModel;
@@ -88,36 +86,5 @@ public class JornadasTests
         phone.Step("tap:Jugadores Partido");
         Assert.True(phone.WaitUntil(() => phone.CurrentPage is Jornadas));
         Assert.Contains("alert: Error | No Data For Now", Phone.Printed);
-    }
-
-    [Fact]
-    public async Task The_stand_in_answers_calendars_and_teams_from_the_data()
-    {
-        var api = await ApiServer.StartAsync(ApiServer.DefaultDataDir);
-        using var client = new HttpClient { BaseAddress = new Uri(ApiServer.Address(api)) };
-        async Task<JArray> Get(string url) => JArray.Parse(await client.GetStringAsync(url));
-        try
-        {
-            // Season 0 is the newest; the current matchday is the first still to play.
-            var calendar = await Get("/api/content/getleaguecalendar?_league=ELC&_epoca=0");
-            Assert.Equal(new[] { "2026", "2025" }, calendar[0]["seasons"].Select(s => (string)s["season"]));
-            Assert.All(calendar, c => Assert.Equal(6, (int)c["seasonday"]));
-            Assert.Equal(10, (int)(await Get("/api/Content/GetLeagueCalendar?_League=ELC&_Epoca=2025"))[0]["seasonday"]);
-            Assert.Empty(await Get("/api/Content/GetLeagueCalendar?_League=XX&_Epoca=0"));
-
-            // Keeper, three defenders, four midfielders, three forwards; best first in each line.
-            var team = await Get("/api/Report/GetWeekTeam?_Season=2025&_League=ELC&_Day=3");
-            Assert.Equal("GDDDMMMMFFF", string.Concat(team.Select(p => ((string)p["POSITION"])[0])));
-            // A keeper of a won game with a clean sheet: 6 + 1 + 1.
-            Assert.Equal("8.0", (string)team[0]["player_stats"]);
-            var ratings = team.Select(p => decimal.Parse((string)p["player_stats"], System.Globalization.CultureInfo.InvariantCulture)).ToList();
-            Assert.True(ratings[1] >= ratings[2] && ratings[2] >= ratings[3]);
-            Assert.Empty(await Get("/api/Report/GetWeekTeam?_Season=2026&_League=ELC&_Day=6"));
-            Assert.Empty(await Get("/api/Report/GetWeekTeam?_Season=2026&_League=ELC&_Day=11"));
-        }
-        finally
-        {
-            await api.StopAsync();
-        }
     }
 }

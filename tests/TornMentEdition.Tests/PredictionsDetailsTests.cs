@@ -60,7 +60,7 @@ public class PredictionsDetailsTests
 
         phone.Step("tap:Odds");
         Assert.True(Shown(phone, "EcrQuatro"));
-        Assert.Contains("[ +2.5 - " + game.OddMore25 + "]", phone.Render());
+        Assert.Contains("[ +2.5 - 3.38]", phone.Render());
         phone.Step("tap:Statistics");
         Assert.True(Shown(phone, "EcrUm"));
         Assert.False(Shown(phone, "EcrQuatro"));
