@@ -156,8 +156,8 @@ public sealed class Phone : IDisposable
     }
 
     /// <summary>
-    /// Plays one step (tap:TEXT, select:TEXT, enter:NAME=TEXT, toggle:NAME, refresh, more, back)
-    /// and waits for the screen to settle.
+    /// Plays one step (tap:TEXT, select:TEXT, enter:NAME=TEXT, toggle:NAME, date:yyyy-MM-dd, refresh,
+    /// more, back) and waits for the screen to settle.
     /// </summary>
     public void Step(string step)
     {
@@ -189,6 +189,12 @@ public sealed class Phone : IDisposable
             case "toggle":
                 var sw = (Switch)Find(page, e => e is Switch s && Named(s, arg)) ?? throw new ArgumentException("no switch: " + arg);
                 sw.IsToggled = !sw.IsToggled;
+                break;
+            case "date":
+                var picker = (DatePicker)Find(page, e => e is DatePicker) ?? throw new ArgumentException("no date picker");
+                if (!DateTime.TryParseExact(arg, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var date))
+                    throw new ArgumentException("not a date: " + arg);
+                picker.Date = date;
                 break;
             case "refresh":
                 var refresh = (RefreshView)Find(page, e => e is RefreshView) ?? throw new ArgumentException("nothing to refresh");
