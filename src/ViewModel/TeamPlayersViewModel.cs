@@ -55,7 +55,7 @@ namespace TornMentEdition.ViewModel
             set
             {
                 _adsId = value;
-                RaisePropertyChanged("AdsId");
+                RaisePropertyChanged("_AdsId");
             }
         }
 
@@ -204,8 +204,10 @@ namespace TornMentEdition.ViewModel
             }
             finally
             {
-                // This runs after the returns in both try and catch, so every load clears
-                // _LoadNext and the next load starts fresh unless NextLoad is called again.
+                // This runs after the returns in both try and catch, so every load clears the
+                // busy flag and _LoadNext, and the next load starts fresh unless NextLoad is called
+                // again.
+                _Isbusy1 = false;
                 IsRefreshing = false;
                 _LoadNext = false;
             }

@@ -71,6 +71,7 @@ public class ClassificationTests
         phone.Step("select:Kingsport City");
         var vm = Assert.IsType<TeamPlayersViewModel>(phone.Ui.Invoke(() => phone.CurrentPage.BindingContext));
         Assert.True(phone.WaitUntil(() => vm.ListViewPlayer.Count == 15));
+        Assert.False(phone.Ui.Invoke(() => vm._Isbusy1));
         Assert.Equal(103, vm._Club);
         Assert.Equal("team103.png", phone.Ui.Invoke(() => vm._Emblema));
         Assert.Contains("Kingsport City", phone.Render());
