@@ -41,6 +41,8 @@ namespace TornMentEdition.ViewModel
         public Microsoft.Maui.Graphics.Color _TopClassifica { get => _topclassifica; set { _topclassifica = value; RaisePropertyChanged(nameof(_TopClassifica)); } }
         public ICommand LoadCommand { get; private set; }
         public ObservableCollection<Tables> ListViewPlayer { get; set; } = new ObservableCollection<Tables>();
+        // Counts the loads started; only the newest one fills the list.
+        private int _loads;
 
 
         public ClassificationViewModel()
@@ -48,7 +50,7 @@ namespace TornMentEdition.ViewModel
             IsBusy = false;
             isStart = false;
             // The command is built once per instance and wraps the async void loader, so repeated
-            // taps can start overlapping loads.
+            // taps can start overlapping loads; a load overtaken by a later one drops its answer.
             LoadCommand = new Command(LoadClassification);
         }
         /// <summary>
@@ -72,12 +74,13 @@ namespace TornMentEdition.ViewModel
 
 
         /// <summary>
-        /// Runs as async void from LoadCommand, so callers cannot await it or see its failures. The
-        /// list is cleared before the delay and fetch, so the view stays empty for at least one
-        /// second and remains empty if the request fails.
+        /// Runs as async void from LoadCommand, so callers cannot await it; a failure is shown in
+        /// an alert. The list is cleared before the delay and fetch, so the view stays empty for at
+        /// least one second and remains empty if the request fails.
         /// </summary>
         private async void LoadClassification()
         {
+            int load = ++_loads;
             ListViewPlayer.Clear();
             IsRefreshing = true;
             await Task.Delay(1000);
@@ -101,6 +104,10 @@ namespace TornMentEdition.ViewModel
                     }
 
                     string Response = await client.GetStringAsync(liga);
+                    if (load != _loads)
+                    {
+                        return;
+                    }
 
                     cClassificacao obj = JsonConvert.DeserializeObject<cClassificacao>(Response);
                     // Each row gets a zone colour, a row shade, a favourite highlight and six
@@ -224,11 +231,12 @@ namespace TornMentEdition.ViewModel
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // Any failure in the fetch, the JSON parse or the colouring is swallowed here.
+                // Any failure in the fetch, the JSON parse or the colouring is shown in an alert.
                 // Rows added before the failure stay in the list, and the finally block still
                 // clears the busy and refreshing flags.
+                await Application.Current.MainPage.DisplayAlert("Error", ex.ToString(), "Next !");
                 return;
             }
             finally
