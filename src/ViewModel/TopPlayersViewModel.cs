@@ -96,6 +96,8 @@ namespace TornMentEdition.ViewModel
             }
         }
         public System.Windows.Input.ICommand LoadCommand { get; private set; }
+        // Counts the loads started; only the newest one fills the list.
+        private int _loads;
         /// <summary>
         /// Beyond raising PropertyChanged, setting _Epoca to a non-zero value or _DoLoad to true
         /// starts a load. This happens only once a handler is attached, so the assignments in the
@@ -154,6 +156,7 @@ namespace TornMentEdition.ViewModel
             {
                 return;
             }
+            int load = ++_loads;
             // Cleared before the delay, so the list stays empty for at least a second even when
             // the request later fails.
             ListViewPlayer.Clear();
@@ -170,6 +173,11 @@ namespace TornMentEdition.ViewModel
         UtilsAPI.apilocal + $"/api/Report/GetSeasonBestPlayers?_Season=" +
         $"{_Epoca}" + "&_League=" + $"{_Liga}" + "&_Position=" + $"{_Position}";
                     string jsonString = await client.GetStringAsync(urlName);
+                    // A load overtaken by a later one (another season or position) drops its answer.
+                    if (load != _loads)
+                    {
+                        return;
+                    }
                     List<cEntityTopPlayers> _produtos
                         = JsonConvert.DeserializeObject<List<cEntityTopPlayers>>(jsonString);
                     for (int i = 0; i < _produtos.Count(); i++)
