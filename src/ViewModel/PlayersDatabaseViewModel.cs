@@ -210,7 +210,7 @@ namespace TornMentEdition.ViewModel
                 {
                     string Url2 = "";
                     Url2 = UtilsAPI.apilocal + "/api/Content/ListPlayers?_Entidade=0" +
-                     "&_Credencials=YOUR_CREDENTIALS&_Position=" + posicao + "&_Country=" + pais + "&_PlayerName=" + pname + "" +
+                     "&_Credencials=YOUR_CREDENTIALS&_Position=" + posicao + "&_Country=" + pais + "&_PlayerName=" + Uri.EscapeDataString(pname ?? "") + "" +
                         "&_Ligue=" + ppliga + "&_Language=" + ppLanguage + "&_LastRecord= " + _LastGameId.ToString() + "&_Version=1" +
                         "&_OldValue=" + _LastValId;
 
@@ -288,12 +288,13 @@ namespace TornMentEdition.ViewModel
                 _DoRun = false;
                 _IsRunning = false;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
 
-                // A failed request or bad JSON is dropped without notice. The list keeps what it
-                // had, and _LastGameId stays as it was.
+                // A failed request or bad JSON is shown in an alert. The list keeps what it had,
+                // and _LastGameId stays as it was.
                 IsBusy = false;
+                await Application.Current.MainPage.DisplayAlert("Error", ex.ToString(), "Next !");
             }
             finally
             {
