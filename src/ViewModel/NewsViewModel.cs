@@ -178,7 +178,7 @@ namespace TornMentEdition.ViewModel
                 if (App._AppLiga == "ARG") { HL = "hl=es-AR&gl=AR&ceid=ES:ES-150"; };
 
             };
-			if (App._AppLang == "DE") { HL = "hl=de-DE&gl=ES&ceid=DE:de-150"; };
+			if (App._AppLang == "DE") { HL = "hl=de-DE&gl=DE&ceid=DE:de-150"; };
 			if (App._AppLang == "FR") { HL = "hl=fr-FR&gl=FR&ceid=FR:fr-150"; };
 			if (App._AppLang == "IT") { HL = "hl=it-IT&gl=IT&ceid=IT:it-150"; };
 			if (App._AppLang == "TR") { HL = "hl=tr-TR&gl=TR&ceid=TR:tr-150"; };
