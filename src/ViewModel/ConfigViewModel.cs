@@ -185,8 +185,12 @@ namespace TornMentEdition.ViewModel
                     return _Favorites.SaveItemAsync(_Lang);
                 });
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                // ChangeSelected runs this through Task.Run, off the UI thread, so the alert goes
+                // through the page's dispatcher.
+                var page = Microsoft.Maui.Controls.Application.Current.MainPage;
+                await page.Dispatcher.DispatchAsync(() => page.DisplayAlert("Error", ex.ToString(), "Next !"));
             }
         }
 
