@@ -314,7 +314,7 @@ namespace TornMentEdition.ViewModel
         [RelayCommand]
         public void changedate()
         {
-            _IsRunning = true;
+            _IsRunning = false;
             
         }
 
@@ -368,9 +368,10 @@ namespace TornMentEdition.ViewModel
             // touched.
             await Task.Delay(1000);
 
-            // A zero cursor means a first page, so both the shown list and the saved copy start
-            // empty; a later page keeps what is already shown and appends to it.
-            if(_LastGameId == 0)
+            // A zero cursor on a download means a first page, so both the shown list and the saved
+            // copy start empty; a later page keeps what is already shown and appends to it. A local
+            // filter keeps both, as it filters the games they hold.
+            if(_LastGameId == 0 && _LoadDataFromDb == 1)
             {
                 _ListNewsShow.Clear();
                 _ListOld.Clear();
@@ -435,13 +436,14 @@ namespace TornMentEdition.ViewModel
                         _URL = UtilsAPI.apilocal + "/api/Content/GetMyGamesByDateV2?_GameDate=" + date + "&_Tip=" + _status + "&_Utc=" + App._utctime.ToString() + "&_Version=1&_LastRecord=" + _LastGameId.ToString() + "&_LastHour=" + _LastHour;
                         try
                         {
-                            // Any download or parse error is swallowed here, leaving objcj as the
-                            // empty object created above.
+                            // A download or parse error is shown and leaves an empty page.
                             var jsonFromUrl = await client.GetStringAsync(_URL);
                             objcj = JsonConvert.DeserializeObject<cjogosdia>(jsonFromUrl, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
                         }
-                        catch (Exception)
+                        catch (Exception ex)
                         {
+                            await Application.Current.MainPage.DisplayAlert("Error", ex.ToString(), "Next !");
+                            objcj.fixtures = predictions;
                         }
                     }
                     else
@@ -542,6 +544,8 @@ namespace TornMentEdition.ViewModel
                                 }
                                 break;
                         }
+                        // The filtered games are appended below in place of the shown ones.
+                        _ListNewsShow.Clear();
 
                     }
 
@@ -857,6 +861,7 @@ namespace TornMentEdition.ViewModel
                             {
                                 objcj.fixtures[m].FgOdd2 = "Black";
                                 objcj.fixtures[m].prevgolosh = "";
+                                objcj.fixtures[m].previsaoAlfa = objcj.fixtures[m].previsaoAlfa.TrimStart('0');
                                 objcj.fixtures[m].derrotascasa = objcj.fixtures[m].derrotascasa.Replace("%", "");
                                 perc_val = (decimal)int.Parse(objcj.fixtures[m].derrotascasa);
                                 odd_val = (decimal)objcj.fixtures[m].Odd2;
@@ -1000,9 +1005,9 @@ namespace TornMentEdition.ViewModel
             }
             catch(Exception ex)
             {
-                // Any failure while decorating or parsing ends the load quietly; the flags are
-                // still cleared so a later refresh can run.
-                ex.ToString();
+                // Any failure while decorating or parsing ends the load with an error alert; the
+                // flags are still cleared so a later refresh can run.
+                await Application.Current.MainPage.DisplayAlert("Error", ex.ToString(), "Next !");
                 IsRefreshing = false;
                 _IsRunning = false;
                 IsFromCombo = false;

@@ -61,6 +61,31 @@ public class PredictionsTests
     }
 
     [Fact]
+    public void After_the_change_date_command_another_date_still_loads()
+    {
+        var (phone, vm) = Open();
+        using var _ = phone;
+        phone.Ui.Invoke(() => vm.changedateCommand.Execute(null));
+        phone.Step("date:" + DateTime.Today.AddDays(-7).ToString("yyyy-MM-dd"));
+        Assert.True(phone.WaitUntil(() => vm._ListNewsShow.Count == 3 && vm._ListNewsShow.All(g => g.gameStatus == "FINISH") && !vm._IsRunning));
+    }
+
+    [Fact]
+    public void A_local_tip_filter_lists_the_held_games_with_that_tip()
+    {
+        var (phone, vm) = Open();
+        using var _ = phone;
+        var all = Games(phone, vm);
+        phone.Ui.Invoke(() => vm._LoadDataFromDb = 0);
+        phone.Step("select:Away Win");
+        Assert.True(phone.WaitUntil(() => vm._ListNewsShow.Count == 2 && !vm._IsRunning));
+        Assert.All(Games(phone, vm), g => Assert.Equal("2", g.textresult));
+        phone.Step("select:Home Win");
+        Assert.True(phone.WaitUntil(() => !vm._IsRunning));
+        Assert.Equal(all.Where(g => g.textresult == "1"), Games(phone, vm));
+    }
+
+    [Fact]
     public void More_appends_the_next_page_and_a_short_page_ends_paging()
     {
         // Every later game of the data moved to today: 15 games, two pages.
