@@ -477,7 +477,8 @@ public partial class PredictionsDetails : ContentPage
 
     /// <summary>
     /// The view switches at once, but the tab colours change only after the fixed 1000 ms delay
-    /// while the spinner runs. No data is loaded during this wait.
+    /// while the spinner runs, and only if no other tab was shown meanwhile. No data is loaded
+    /// during this wait.
     /// </summary>
     async void btnjogos_Clicked(System.Object sender, EventArgs e)
     {
@@ -491,6 +492,7 @@ public partial class PredictionsDetails : ContentPage
         ActivityIndicator3.IsVisible = true;
         ActivityIndicator3.IsRunning = true;
         await Task.Delay(1000);
+        if (!EcrTres.IsVisible) return;
         btnstat.Background = App._ColorBtnUnSel;
         btnjogos.Background = App._ColorBtnSel;
         btnclassifica.Background = App._ColorBtnUnSel;
@@ -679,6 +681,8 @@ public partial class PredictionsDetails : ContentPage
                 {
                     await DisplayAlert("ATENCIÓN", "No hay destacados disponibles", "OK");
                 }
+                // Cleared so that tapping the same match again raises SelectionChanged again.
+                ListViewGames.SelectedItem = null;
             }
             else
             {

@@ -961,8 +961,8 @@ namespace TornMentEdition.ViewModel
 
                 
                   // Everything from the request to the last list sits in one try. Any exception
-                  // skips the remaining steps, and whatever was assigned before it stays on
-                  // screen.
+                  // skips the remaining steps and is shown in an alert; whatever was assigned
+                  // before it stays on screen.
                   try
                   {
                 using (HttpClient client = new HttpClient())
@@ -986,11 +986,10 @@ namespace TornMentEdition.ViewModel
                     _AwayTeamValue = dsh.away_team_value.ToString("#,###,###,###.##") + "€";
                     _HomeTeamValueLast = dsh.home_team_valuelast.ToString("#,###,###,###.##") + "€";
                     _AwayTeamValueLast = dsh.away_team_valuelast.ToString("#,###,###,###.##") + "€";
-                    // Substring(0, 2) keeps the first two characters, so "55.31" is shown as
-                    // "55%". A null value or one shorter than two characters throws, and the load
-                    // stops in the catch below.
-                    HomePossesion1 = dsh.home_team_homePossesion.Substring(0, 2) + "%";
-                    AwayPossesion1 = dsh.away_team_homePossesion.Substring(0, 2) + "%";
+                    // The whole part is kept, so "55.31" is shown as "55%" and "5.5" as "5%". A null
+                    // value throws, and the load stops in the catch below.
+                    HomePossesion1 = ((int)decimal.Parse(dsh.home_team_homePossesion, System.Globalization.CultureInfo.InvariantCulture)) + "%";
+                    AwayPossesion1 = ((int)decimal.Parse(dsh.away_team_homePossesion, System.Globalization.CultureInfo.InvariantCulture)) + "%";
 
 
 
@@ -1116,11 +1115,11 @@ namespace TornMentEdition.ViewModel
                         }
                         // Form is the points won as a percentage of the points available, at three
                         // per game over at most four games. For example, win, draw, loss, win
-                        // gives i = 7 and s = 12, so 700 / 12 = 58.33, which the "##" format shows
+                        // gives i = 7 and s = 12, so 700 / 12 = 58.33, which the "0" format shows
                         // as "58%". s is at least 3 here because the Count check above ensures
                         // index 0 was visited.
                         s = (i * 100) / s;
-                        HomeForm = s.ToString("##") + "%";
+                        HomeForm = s.ToString("0") + "%";
 
                     }
                     
@@ -1240,14 +1239,13 @@ namespace TornMentEdition.ViewModel
                                 }
                             }
                         }
-                        if (i > 0)
+                        if (s1 > 0)
                         {
-                            // i can only be above zero if s1 is too, because every branch that
-                            // adds points also added 3 to s1 first, so this never divides by zero.
-                            // When no point was won, AwayForm keeps the value it had before this
-                            // call.
+                            // s1 is above zero once a game of _Club2 as the visitor was scored, so
+                            // this never divides by zero; no point won shows as "0%". With no such
+                            // game AwayForm keeps the value it had before this call.
                             s1 = (i * 100) /s1;
-                            AwayForm = s1.ToString("##")+"%";
+                            AwayForm = s1.ToString("0")+"%";
 
                         }
                     }
@@ -1652,6 +1650,13 @@ namespace TornMentEdition.ViewModel
                     }
 
 
+                    // A repeated load replaces the rows and kept games of the last one.
+                    ListViewGames.Clear();
+                    ListViewGamesAway.Clear();
+                    ListViewGamesHead.Clear();
+                    _HomeGames.Clear();
+                    _AwayGames.Clear();
+
                     int _positioning = 0;
 
                     foreach (var game in dsh._ReturnAllHomeGames)
@@ -1814,6 +1819,7 @@ namespace TornMentEdition.ViewModel
                 Fixture dsobjx = new Fixture();
                 dsobjx.HasError = true;
                 dsobjx.ErrorDescription = ec.ToString();
+                await Application.Current.MainPage.DisplayAlert("Error", dsobjx.ErrorDescription, "Next !");
 
 
             }

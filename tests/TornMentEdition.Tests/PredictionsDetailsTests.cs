@@ -1,4 +1,6 @@
+using System.Text.Json.Nodes;
 using Microsoft.Maui.Graphics;
+using TornMentEdition.Api;
 using TornMentEdition.Entities;
 using TornMentEdition.Forms;
 using TornMentEdition.Host;
@@ -36,7 +38,7 @@ public class PredictionsDetailsTests
         using var phone = Phone.Start();
         var (vm, game) = Open(phone);
         var text = phone.Render();
-        foreach (var shown in new[] { "England - Championship", game._date, "Millfield United", "Kingsport City", "[ 1 - " + game.Odd1 + "]", "[ X - " + game.Oddx + "]" })
+        foreach (var shown in new[] { "England - Championship", game._date, "Millfield United", "Kingsport City", "[ 1 - " + game.Odd1 + "]", "[ X - " + game.Oddx + "]", "[ X2 - " + game.Oddx2 + "]", "[ 12 - " + game.Odd12 + "]" })
             Assert.Contains(shown, text);
         // Values in €; Millfield's last four home games: W D D D, 6 of 12 points.
         Assert.Contains("96,000,000€  Team Value  210,000,000€", text);
@@ -97,6 +99,42 @@ public class PredictionsDetailsTests
         Assert.IsType<PredictionsDetails>(phone.CurrentPage);
         phone.Step("select:Ashcombe Town");
         Assert.IsType<GameStatistic>(phone.CurrentPage);
+    }
+
+    [Fact]
+    public void Loading_again_lists_each_game_once()
+    {
+        using var phone = Phone.Start();
+        var (vm, _) = Open(phone);
+        var counts = phone.Ui.Invoke(() => (vm.ListViewGames.Count, vm.ListViewGamesAway.Count, vm.ListViewGamesHead.Count));
+        phone.Ui.Invoke(() => { vm.LoadCommand.Execute(null); vm.LoadCommand.Execute(null); });
+        Wait(phone, vm);
+        phone.Step("tap:Matchs");
+        phone.Step("tap:HomeGamesBtn");
+        Assert.Equal(counts, phone.Ui.Invoke(() => (vm.ListViewGames.Count, vm.ListViewGamesAway.Count, vm.ListViewGamesHead.Count)));
+    }
+
+    [Fact]
+    public void A_club_without_points_in_its_last_games_shows_a_zero_form()
+    {
+        // Every finished game a 1-0 home win: Millfield won all its home games, Kingsport lost all
+        // its away games.
+        var dir = Directory.CreateTempSubdirectory("data").FullName;
+        foreach (var file in Directory.GetFiles(ApiServer.DefaultDataDir))
+            File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
+        var games = JsonNode.Parse(File.ReadAllText(Path.Combine(dir, "games.json"))).AsArray();
+        foreach (var g in games.Where(g => g["homeGoals"] != null))
+            (g["homeGoals"], g["awayGoals"]) = (1, 0);
+        File.WriteAllText(Path.Combine(dir, "games.json"), games.ToJsonString());
+        using var phone = Phone.Start(dir);
+        var game = new Fixture { idgame = 1, liga = "ELC", casa = "104", fora = "103" };
+        Wait(phone, phone.Ui.Invoke(() =>
+        {
+            var page = new PredictionsDetails(game);
+            phone.Window.Page.Navigation.PushAsync(page);
+            return (ViewStatAViewModel)page.BindingContext;
+        }));
+        Assert.Contains("100%  Form  0%", phone.Render());
     }
 
     [Fact]
