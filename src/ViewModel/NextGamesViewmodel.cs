@@ -522,12 +522,13 @@ namespace TornMentEdition.ViewModel
 
             var _Culture = App._AppLang;
 
-            // A fresh refresh empties the list and starts again at page 0. A scroll load keeps the
-            // existing rows and appends to them.
+            // A fresh refresh empties the list and starts again at page 0, with paging open again.
+            // A scroll load keeps the existing rows and appends to them.
             if (_LoadNext == false)
             {
                 _ListGames.Clear();
                 _LastGameId = 0;
+                _IsLastRecord = false;
             }
 
             try
@@ -545,10 +546,9 @@ namespace TornMentEdition.ViewModel
                         Fixture _OnefixturesError = new Fixture();
                         _OnefixturesError.homeTeamName = "Something went wrong !!!";
                         _OnefixturesError.ErrorDescription = "Something went wrong !!!";
-                        // These error fixtures go into the local ListGames, not into _ListGames,
-                        // so nothing is added to the bound list. The return still runs the finally
-                        // block, which resets all flags.
-                        ListGames.fixtures.Add(_OnefixturesError);
+                        // The error fixture goes into the bound list, so the user sees it. The
+                        // return still runs the finally block, which resets all flags.
+                        _ListGames.Add(_OnefixturesError);
                         return;
 
                     }
@@ -558,7 +558,7 @@ namespace TornMentEdition.ViewModel
                             Fixture _OnefixturesError = new Fixture();
                             _OnefixturesError.homeTeamName = "Something went wrong !!!";
                             _OnefixturesError.ErrorDescription = "Something went wrong !!!";
-                            ListGames.fixtures.Add(_OnefixturesError);
+                            _ListGames.Add(_OnefixturesError);
                             return;
                         }
                     
@@ -578,7 +578,7 @@ namespace TornMentEdition.ViewModel
                         Fixture _OnefixturesError = new Fixture();
                         _OnefixturesError.homeTeamName = "Something went wrong !!!";
                         _OnefixturesError.ErrorDescription = "Something went wrong !!!";
-                        ListGames.fixtures.Add(_OnefixturesError);
+                        _ListGames.Add(_OnefixturesError);
                         return;
                     }
 
@@ -923,15 +923,14 @@ namespace TornMentEdition.ViewModel
                             }
                             if (App._AppLang == "DE")
                             {
-                                Games.fixtures[i].gameBet = "BEENDET";
+                                Games.fixtures[i].gameBet = "GEPLANT";
                                 Games.fixtures[i].cFr1Color = Colors.Black;
                             }
                         }
 
-                        // A space is added after the prefix, so prefixes that already end in a
-                        // space give two: "Round " + " " + "5" is "Round  5". FR, DE and TR have
-                        // no trailing space and get exactly one.
-                        Games.fixtures[i].resultado = _Jornada + " " + Games.fixtures[i].matchday;
+                        // The prefix's own trailing space is dropped before the one added here, so
+                        // every language gets exactly one: "Round 5", "SPIELTAG 5".
+                        Games.fixtures[i].resultado = _Jornada?.TrimEnd() + " " + Games.fixtures[i].matchday;
 
 
                         // Rebuilds the date text from the first 10 characters and the translated
@@ -987,10 +986,10 @@ namespace TornMentEdition.ViewModel
             {
                 Fixture _OnefixturesError = new Fixture();
                 _OnefixturesError.homeTeamName = "Erro";
-                // The full exception text is stored in this local error fixture only; it is not
-                // added to the bound list.
+                // The full exception text is stored in this error fixture, which the bound list
+                // shows.
                 _OnefixturesError.ErrorDescription = ex.ToString();
-                ListGames.fixtures.Add(_OnefixturesError);
+                _ListGames.Add(_OnefixturesError);
             }
             finally
             {

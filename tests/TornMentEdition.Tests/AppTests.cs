@@ -49,6 +49,22 @@ public class AppTests
         Assert.True(phone.Ui.Invoke(() => vm._IsLastRecord));
         var ids = phone.Ui.Invoke(() => vm._ListGames.Select(g => g.idgame).ToList());
         Assert.Equal(ids.Count, ids.Distinct().Count());
+        // A full refresh opens paging again.
+        phone.Step("refresh");
+        Assert.True(phone.WaitUntil(() => vm._ListGames.Count == 10));
+        phone.Step("more");
+        Assert.True(phone.WaitUntil(() => vm._ListGames.Count == 15));
+    }
+
+    [Fact]
+    public void A_failed_load_shows_its_error_in_the_list()
+    {
+        using var phone = Phone.Start();
+        var vm = phone.Ui.Invoke(() => (NextGamesViewmodel)phone.CurrentPage.BindingContext);
+        Assert.True(phone.WaitUntil(() => vm._ListGames.Count == 10));
+        phone.Api.StopAsync().GetAwaiter().GetResult();
+        phone.Step("refresh");
+        Assert.Equal("Erro", phone.Ui.Invoke(() => vm._ListGames.Single().homeTeamName));
     }
 
     [Fact]
@@ -65,18 +81,35 @@ public class AppTests
         Assert.False(phone.Ui.Invoke(() => game.BoxisVisible));
     }
 
-    [Fact]
-    public void The_language_is_stored_on_the_first_start_and_taken_on_the_next()
+    /// <summary>
+    /// Starts the phone once, which stores its own language, then stores lang in its place.
+    /// </summary>
+    static string HomeWithLanguage(string lang)
     {
         var home = Directory.CreateTempSubdirectory("phone").FullName;
         using (var first = Phone.Start(home: home))
             Assert.Equal("EN", App._AppLang);
-        // The stored row wins over the phone's own language on the next start.
         var db = new SQLite.SQLiteConnection(Path.Combine(home, "data", Constants.DatabaseFilename));
-        db.Execute("UPDATE EntityLanguageTable SET LangId = ?", "pt");
+        db.Execute("UPDATE EntityLanguageTable SET LangId = ?", lang);
         db.Close();
-        using var next = Phone.Start(home: home);
+        return home;
+    }
+
+    [Fact]
+    public void The_language_is_stored_on_the_first_start_and_taken_on_the_next()
+    {
+        // The stored row wins over the phone's own language on the next start.
+        using var next = Phone.Start(home: HomeWithLanguage("pt"));
         Assert.Equal("PT", App._AppLang);
         Assert.Contains("Próximos Jogos", next.Render());
+    }
+
+    [Fact]
+    public void In_german_a_scheduled_game_is_labelled_scheduled()
+    {
+        using var phone = Phone.Start(home: HomeWithLanguage("de"));
+        var vm = phone.Ui.Invoke(() => (NextGamesViewmodel)phone.CurrentPage.BindingContext);
+        Assert.True(phone.WaitUntil(() => vm._ListGames.Count == 10));
+        Assert.Equal("GEPLANT", phone.Ui.Invoke(() => vm._ListGames.First(g => g.status == 2).gameBet));
     }
 }
