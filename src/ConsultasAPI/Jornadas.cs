@@ -125,9 +125,9 @@ namespace TornMentEdition.ConsultasAPI
 
                     foreach (var stadiumCity in groupedGames.Keys)
                     {
-                        // Trim strips the spaces around the separator, so "Wembley - London" gives
-                        // "Wembley" and "London".
-                        var parts = stadiumCity.Split('-');
+                        // Splits at the first " - " only, so "Wembley - London" gives "Wembley" and
+                        // "London", and a hyphen inside a name such as "Stade-Velodrome" stays.
+                        var parts = stadiumCity.Split(" - ", 2);
                         // After the loop, this property holds the last group added.
                         StadiumGroup = new StadiumGroup
                         {

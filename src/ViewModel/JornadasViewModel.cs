@@ -24,6 +24,7 @@ namespace TornMentEdition.ViewModel
         private int _StatEpoca = 0;
         private int _StatJornada = 1;
         private bool _Firstrun = true;
+        private int _GamesCall = 0;
 
         public JornadasViewModel()
 		{
@@ -153,7 +154,7 @@ namespace TornMentEdition.ViewModel
         /// <summary>
         /// Reloads the list of seasons (first run only) and the matchdays of the season in
         /// _StatEpoca, marks the day given by seasonday as current, then loads its fixtures. As
-        /// async void, any failure is caught here and never reaches the caller.
+        /// async void, any failure is caught here and shown in an alert, never reaching the caller.
         /// </summary>
         private async void LoadCalendar()
         {
@@ -178,7 +179,7 @@ namespace TornMentEdition.ViewModel
                         ListaEpocas.Clear();
 
                         // Seasons are read only from the first calendar entry, so an empty
-                        // response throws here and leaves the screen with no calendar.
+                        // response throws here, shows an alert and leaves the screen with no calendar.
                         int _Numepocas = _CalendarList[0].seasons.Count();                  
 
                         for (int i = 0; i < _Numepocas; i++)
@@ -263,7 +264,7 @@ namespace TornMentEdition.ViewModel
             }
             catch (Exception ex)
             {
-                ex.ToString();
+                await Application.Current.MainPage.DisplayAlert("Error", ex.Message, "OK");
             }
             finally
             {
@@ -277,10 +278,12 @@ namespace TornMentEdition.ViewModel
     
         /// <summary>
         /// Fetches the fixtures of one matchday and formats them for display. The one-second delay
-        /// comes before clearing the list.
+        /// comes before clearing the list. When a later call has started meanwhile, this one adds
+        /// nothing, so only the last matchday asked for fills the list.
         /// </summary>
         private async void LoadGames(int _Day, string _Liga, int _Epoca)
         {
+            int _Call = ++_GamesCall;
 
             try
             {
@@ -295,6 +298,10 @@ namespace TornMentEdition.ViewModel
                 {
                     string url = UtilsAPI.apilocal + "/api/Bet/GetMyGamesLeague?day="+_Day.ToString()+ "&liga="+_Liga+ "&epoca="+_Epoca.ToString()+ "&_Utc="+_utcStr2+"";
                     var content = await client.GetStringAsync(url);
+                    if (_Call != _GamesCall)
+                    {
+                        return;
+                    }
                     cEntityGames.cjogosdia _GamesList = JsonConvert.DeserializeObject<cEntityGames.cjogosdia>(content);
 
 
@@ -348,8 +355,8 @@ namespace TornMentEdition.ViewModel
                         _ListaJogos.Add(_GamesList.fixtures[i]);
                     }
 
-                    // Reading the first fixture throws when the day has no games, and the empty
-                    // list is left as is.
+                    // Reading the first fixture throws when the day has no games: an alert, and the
+                    // empty list is left as is.
                     _StatJornada = _GamesList.fixtures[0].matchday;
 
                     return;
@@ -357,7 +364,7 @@ namespace TornMentEdition.ViewModel
             }
             catch (Exception ex)
             {
-                ex.ToString();
+                await Application.Current.MainPage.DisplayAlert("Error", ex.Message, "OK");
             }
             finally
             {

@@ -52,6 +52,25 @@ public class JornadasTests
     }
 
     [Fact]
+    public void Two_matchdays_tapped_at_once_show_only_the_last_ones_games()
+    {
+        var (phone, vm) = OpenSchedule();
+        using var _ = phone;
+        phone.Ui.Invoke(() =>
+        {
+            foreach (var day in new[] { 5, 4 })
+            {
+                vm.Dayselected = vm._Calendar.First(c => c.games_day == day);
+                vm.changestatus();
+            }
+            // Both waits end while the screen is busy, so both requests are out at once.
+            Thread.Sleep(1500);
+        });
+        phone.Settle();
+        Assert.Equal(new[] { 4, 4, 4 }, phone.Ui.Invoke(() => vm._ListaJogos.Select(g => g.matchday).ToArray()));
+    }
+
+    [Fact]
     public void Another_season_reloads_its_matchdays_and_games()
     {
         var (phone, vm) = OpenSchedule();
