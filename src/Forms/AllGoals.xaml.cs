@@ -99,8 +99,8 @@ public partial class AllGoals : ContentPage
                 // below then throws into the catch.
                 _GetGames = JsonConvert.DeserializeObject<List<Fixture>>(response, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
 
-                // On an empty list the method returns before the spinner is turned off, so it
-                // stays visible on an empty page.
+                // On an empty list the method returns at once; the finally block below still
+                // turns the spinner off.
                 if (_GetGames.Count() == 0)
                 {
                     return;
@@ -260,7 +260,7 @@ public partial class AllGoals : ContentPage
                                 // Keeps the first five characters of the time, so "20:45:00"
                                 // becomes "20:45". Substring throws if _time is null or shorter
                                 // than five characters, and the catch below then drops the whole
-                                // list.
+                                // list and shows the error.
                                 _GetGames[b]._time = _GetGames[b]._time.Substring(0,5);
                                // Must run after the time is cut, because the date label shows this
                                // combined value: "12/03/2024" plus "20:45" gives "12/03/2024
@@ -285,7 +285,12 @@ public partial class AllGoals : ContentPage
         }
         catch (Exception ex)
         {
-
+            await DisplayAlert("Alert", ex.ToString(), "OK");
+        }
+        finally
+        {
+            ActivityIndicator2.IsRunning = false;
+            ActivityIndicator2.IsVisible = false;
         }
 
     }
@@ -330,9 +335,8 @@ public partial class AllGoals : ContentPage
                 TitleMode = BrowserTitleMode.Default,
             };
 
-            // Opens with SystemPreferred; the options object built just above is not passed to
-            // this call.
-            await Browser.OpenAsync(uri, BrowserLaunchMode.SystemPreferred);
+            // Opens with the options built just above, in the external browser.
+            await Browser.OpenAsync(uri, options);
         }
 
     }

@@ -196,7 +196,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
         // before the request starts.
         await Task.Delay(1000);
         // Any failure in the request, the parsing or the drawing ends up in the outer catch. It
-        // only records the error on _Return and shows nothing to the user.
+        // records the error on _Return, stops the spinner and shows the error to the user.
         try{
             using (HttpClient client = new HttpClient())
             {
@@ -1119,6 +1119,9 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
         {
             _Return.cErro = true;
             _Return.cerrodesc = ex.ToString();     
+            ActivityIndicator2.IsVisible = false;
+            ActivityIndicator2.IsRunning = false;
+            await DisplayAlert("Alert", _Return.cerrodesc, "OK");
         }
  
     }
@@ -1197,7 +1200,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
         btnplayers.Background = App._ColorBtnUnSel;
         btnplayers.TextColor = App._ColorBtnUnSelText;
         btnstat.Background = App._ColorBtnSel;
-        btnstat.TextColor = App._ColorBtnUnSel;
+        btnstat.TextColor = App._ColorBtnSelText;
         DoLoadData(0); // Carrega os dados
     }
     /// <summary>

@@ -81,9 +81,9 @@ public partial class TeamOfWeek : ContentPage
                 // encoding of the league value.
                 var url = UtilsAPI.apilocal + "/api/Report/GetWeekTeam?_Season=" + _Season + "&_League=" + _League + "&_Day=" + _Day;                
                 List<cEntityTopPlayers> ListOfPlayers = new List<cEntityTopPlayers>();
-                // Any failure in the request, the JSON or the indexing below lands in the empty
-                // catch. The finally block then shows the player stack with whatever it already
-                // holds, which can be the placeholder images from the XAML.
+                // Any failure in the request, the JSON or the indexing below lands in the catch,
+                // which shows the same alert as an empty list. The finally block then shows the
+                // player stack with whatever it already holds.
                 var json = await client.GetStringAsync(url);
                 ListOfPlayers = JsonConvert.DeserializeObject<List<cEntityTopPlayers>>(json);
 
@@ -193,6 +193,7 @@ public partial class TeamOfWeek : ContentPage
         }
             catch (Exception)
         {
+            await DisplayAlert("Error", "No Data For Now", "OK");
         }
         finally
         {

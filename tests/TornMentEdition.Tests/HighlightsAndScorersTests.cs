@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using TornMentEdition.Api;
 using TornMentEdition.Entities;
@@ -78,6 +79,35 @@ public class HighlightsAndScorersTests
         text = phone.Render();
         Assert.Contains(half._CasaAtaquesGeral + "  " + half._ForaAtaquesGeral, text);
         Assert.Contains(half._CasaPosseGeral + "  " + half._ForaPosseGeral, text);
+    }
+
+    [Fact]
+    public void World_goals_without_highlights_stops_its_spinner()
+    {
+        var dir = Directory.CreateTempSubdirectory("data").FullName;
+        foreach (var file in Directory.GetFiles(ApiServer.DefaultDataDir))
+            File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
+        var games = JsonNode.Parse(File.ReadAllText(Path.Combine(dir, "games.json"))).AsArray();
+        foreach (var game in games)
+            game.AsObject().Remove("video");
+        File.WriteAllText(Path.Combine(dir, "games.json"), games.ToJsonString());
+        using var phone = Phone.Start(dir);
+        phone.Step("tap:World Gols");
+        Assert.False(phone.Ui.Invoke(() => phone.CurrentPage.FindByName<ActivityIndicator>("ActivityIndicator2").IsRunning));
+    }
+
+    [Fact]
+    public void World_goals_and_a_games_data_alert_a_failed_request_and_stop_their_spinners()
+    {
+        using var phone = Phone.Start();
+        phone.Api.StopAsync().GetAwaiter().GetResult();
+        phone.Step("tap:World Gols");
+        phone.Ui.Invoke(() => phone.Window.Page.Navigation.PushAsync(new GameStatistic(1)));
+        phone.Settle();
+        Assert.Equal(2, Phone.Printed.Count(l => l.StartsWith("alert: Alert | System.Net.Http.HttpRequestException")));
+        Assert.False(phone.Ui.Invoke(() => phone.CurrentPage.FindByName<ActivityIndicator>("ActivityIndicator2").IsRunning));
+        phone.Step("back");
+        Assert.False(phone.Ui.Invoke(() => phone.CurrentPage.FindByName<ActivityIndicator>("ActivityIndicator2").IsRunning));
     }
 
     [Fact]
