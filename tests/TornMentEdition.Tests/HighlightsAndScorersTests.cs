@@ -1,5 +1,4 @@
 using System.Collections.ObjectModel;
-using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using TornMentEdition.Api;
 using TornMentEdition.Entities;
@@ -84,13 +83,11 @@ public class HighlightsAndScorersTests
     [Fact]
     public void World_goals_without_highlights_stops_its_spinner()
     {
-        var dir = Directory.CreateTempSubdirectory("data").FullName;
-        foreach (var file in Directory.GetFiles(ApiServer.DefaultDataDir))
-            File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
-        var games = JsonNode.Parse(File.ReadAllText(Path.Combine(dir, "games.json"))).AsArray();
-        foreach (var game in games)
-            game.AsObject().Remove("video");
-        File.WriteAllText(Path.Combine(dir, "games.json"), games.ToJsonString());
+        var dir = TestData.WithGames(games =>
+        {
+            foreach (var game in games)
+                game.AsObject().Remove("video");
+        });
         using var phone = Phone.Start(dir);
         phone.Step("tap:World Gols");
         Assert.False(phone.Ui.Invoke(() => phone.CurrentPage.FindByName<ActivityIndicator>("ActivityIndicator2").IsRunning));

@@ -1,6 +1,4 @@
-using System.Text.Json.Nodes;
 using Microsoft.Maui.Graphics;
-using TornMentEdition.Api;
 using TornMentEdition.Entities;
 using TornMentEdition.Forms;
 using TornMentEdition.Host;
@@ -119,13 +117,11 @@ public class PredictionsDetailsTests
     {
         // Every finished game a 1-0 home win: Millfield won all its home games, Kingsport lost all
         // its away games.
-        var dir = Directory.CreateTempSubdirectory("data").FullName;
-        foreach (var file in Directory.GetFiles(ApiServer.DefaultDataDir))
-            File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
-        var games = JsonNode.Parse(File.ReadAllText(Path.Combine(dir, "games.json"))).AsArray();
-        foreach (var g in games.Where(g => g["homeGoals"] != null))
-            (g["homeGoals"], g["awayGoals"]) = (1, 0);
-        File.WriteAllText(Path.Combine(dir, "games.json"), games.ToJsonString());
+        var dir = TestData.WithGames(games =>
+        {
+            foreach (var g in games.Where(g => g["homeGoals"] != null))
+                (g["homeGoals"], g["awayGoals"]) = (1, 0);
+        });
         using var phone = Phone.Start(dir);
         var game = new Fixture { idgame = 1, liga = "ELC", casa = "104", fora = "103" };
         Wait(phone, phone.Ui.Invoke(() =>

@@ -1,5 +1,3 @@
-using System.Text.Json.Nodes;
-using TornMentEdition.Api;
 using TornMentEdition.Entities;
 using TornMentEdition.Forms;
 using TornMentEdition.Host;
@@ -89,13 +87,11 @@ public class PredictionsTests
     public void More_appends_the_next_page_and_a_short_page_ends_paging()
     {
         // Every later game of the data moved to today: 15 games, two pages.
-        var dir = Directory.CreateTempSubdirectory("data").FullName;
-        foreach (var file in Directory.GetFiles(ApiServer.DefaultDataDir))
-            File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
-        var games = JsonNode.Parse(File.ReadAllText(Path.Combine(dir, "games.json"))).AsArray();
-        foreach (var g in games.Where(g => (int)g["day"] > 0))
-            g["day"] = 0;
-        File.WriteAllText(Path.Combine(dir, "games.json"), games.ToJsonString());
+        var dir = TestData.WithGames(games =>
+        {
+            foreach (var g in games.Where(g => (int)g["day"] > 0))
+                g["day"] = 0;
+        });
         var (phone, vm) = Open(dir);
         using var _ = phone;
         Assert.Equal(10, Games(phone, vm).Count);
