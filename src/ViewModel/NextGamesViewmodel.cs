@@ -250,7 +250,6 @@ namespace TornMentEdition.ViewModel
             CultureInfo provider = new CultureInfo("pt-BR");
 
             System.Threading.Thread.CurrentThread.CurrentCulture = provider;
-            cjogosdia ListGames = new cjogosdia();
 
 
             // The request date is the local day in dd-MM-yyyy form, independent of the chosen app
