@@ -45,13 +45,11 @@ namespace TornMentEdition.ConsultasAPI
 
             try
             {
-                string streamTask = await clientService.GetStringAsync(Uri.UnescapeDataString(UtilsAPI.apilocal + "/edt_ligaucl/api/match-days"));
+                string responseBody = await clientService.GetStringAsync(Uri.UnescapeDataString(UtilsAPI.apilocal + "/edt_ligaucl/api/match-days"));
 
                 // Parsing runs on the thread pool, so the caller's thread is not held.
-                var jsonDoc = await Task.Run(() => JsonDocument.Parse(streamTask));
+                var jsonDoc = await Task.Run(() => JsonDocument.Parse(responseBody));
                 var jsonElement = jsonDoc.RootElement;
-
-                DateTime auxiliaryData2 = DateTime.Today;
 
                 if (jsonElement.TryGetProperty("match_days", out var matchDaysElement))
                 {
