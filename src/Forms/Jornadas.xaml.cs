@@ -21,8 +21,8 @@ public partial class Jornadas : ContentPage
     public Jornadas()
     {
         InitializeComponent();
-        SeasonsView.ItemTemplate = new DataTemplate(() => new ga().LoadDataTemplate());
-        GamesView.ItemTemplate = new DataTemplate(() => new LDataTemplate { root = this }.LoadDataTemplate());
+        SeasonsView.ItemTemplate = new DataTemplate(() => new SeasonItemTemplate().LoadDataTemplate());
+        GamesView.ItemTemplate = new DataTemplate(() => new GameItemTemplate { page = this }.LoadDataTemplate());
     }
 
     private async void BackButton_Clicked(object sender, EventArgs e)
@@ -95,7 +95,7 @@ public partial class Jornadas : ContentPage
     }
 
 
-	private sealed partial class ga {
+	private sealed partial class SeasonItemTemplate {
 		internal object LoadDataTemplate ()
 		{
 			var epocaLabel = new Label {
@@ -219,9 +219,9 @@ public partial class Jornadas : ContentPage
 		}
 	}
 
-	private sealed partial class LDataTemplate
+	private sealed partial class GameItemTemplate
 	{
-		internal Jornadas root;
+		internal Jornadas page;
 
 		internal object LoadDataTemplate()
 		{
@@ -371,7 +371,7 @@ public partial class Jornadas : ContentPage
 			Grid.SetColumn(mediaButton, 4);
 			Grid.SetRow(mediaButton, 0);
 			Grid.SetRowSpan(mediaButton, 2);
-			mediaButton.Clicked += root.ImageButton_Clicked;
+			mediaButton.Clicked += page.ImageButton_Clicked;
 			// A transparent background lets the row colour show around the fitted picture.
 			mediaButton.BackgroundColor = Colors.Transparent;
 			mediaButton.Aspect = Aspect.AspectFit;
