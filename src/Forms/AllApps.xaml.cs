@@ -83,7 +83,6 @@ public partial class AllApps : ContentPage
 
             using (HttpClient client = new HttpClient())
             {
-                string directorypath = AppDomain.CurrentDomain.BaseDirectory;
                 string url = UtilsAPI.apilocal + "/api/Content/GetAllLeagues?_Credencials=YOUR_CREDENTIALS";
                      
              

@@ -86,7 +86,7 @@ public partial class AllGoals : ContentPage
         {
             using (HttpClient client = new HttpClient())
             {
-                List<Fixture> _GetGames = new List<Fixture>();
+                List<Fixture> _GetGames;
                 int idleague = 0;
                 string credenciais = "YOUR_CREDENTIALS";
 
@@ -316,19 +316,17 @@ public partial class AllGoals : ContentPage
 
     private async void ImageButton_Clicked_1(object sender, EventArgs e)
     {
-        ImageButton btn = new ImageButton();
-        btn = (ImageButton)sender;
-        Fixture g = new Fixture();
+        ImageButton btn = (ImageButton)sender;
         // The button sits inside the item template, so its BindingContext is the Fixture of that
         // row.
-        g = (Fixture)btn.BindingContext;
+        Fixture game = (Fixture)btn.BindingContext;
 
         // Matches with no video link do nothing when the button is tapped. A link that is not an
         // absolute URI makes the Uri constructor throw, and since this handler is async void,
         // nothing here catches it.
-        if (!string.IsNullOrEmpty(g.Linkvideo))
+        if (!string.IsNullOrEmpty(game.Linkvideo))
         {
-            Uri uri = new Uri(g.Linkvideo);
+            Uri uri = new Uri(game.Linkvideo);
             var options = new BrowserLaunchOptions
             {
                 LaunchMode = BrowserLaunchMode.External,

@@ -80,7 +80,7 @@ public partial class TeamOfWeek : ContentPage
                 // Season, league and day are joined into the query as they are, with no URL
                 // encoding of the league value.
                 var url = UtilsAPI.apilocal + "/api/Report/GetWeekTeam?_Season=" + _Season + "&_League=" + _League + "&_Day=" + _Day;                
-                List<cEntityTopPlayers> ListOfPlayers = new List<cEntityTopPlayers>();
+                List<cEntityTopPlayers> ListOfPlayers;
                 // Any failure in the request, the JSON or the indexing below lands in the catch,
                 // which shows the same alert as an empty list. The finally block then shows the
                 // player stack with whatever it already holds.
@@ -92,8 +92,6 @@ public partial class TeamOfWeek : ContentPage
                 // though the page is already gone.
                 if (ListOfPlayers.Count == 0)
                 {
-                    cEntityTopPlayers player = new cEntityTopPlayers();
-
                     ActivityIndicator2.IsVisible = false;
                     ActivityIndicator2.IsRunning = false;
 
