@@ -91,9 +91,9 @@ public partial class AllGoals : ContentPage
                 string credenciais = "YOUR_CREDENTIALS";
 
 
-                string _T = UtilsAPI.apilocal + "/api/Report/GetLatestHighLights?_Credencials=" + credenciais + "&_League=" + idleague.ToString();
+                string url = UtilsAPI.apilocal + "/api/Report/GetLatestHighLights?_Credencials=" + credenciais + "&_League=" + idleague.ToString();
 
-                var response = await client.GetStringAsync(_T);
+                var response = await client.GetStringAsync(url);
                 // NullValueHandling.Ignore leaves a property at its default when the JSON holds
                 // null for it. A body of "null" makes the result itself null, and the Count call
                 // below then throws into the catch.

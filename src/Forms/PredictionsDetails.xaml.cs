@@ -662,11 +662,11 @@ public partial class PredictionsDetails : ContentPage
         
             // Each selected item is cast straight to Fixture, so the list's items source must hold
             // only Fixture objects or the cast throws.
-            var vm = (Fixture)e.CurrentSelection[0];
+            var game = (Fixture)e.CurrentSelection[0];
             // A match with neither half loaded has no statistics to show, so only an alert is
             // raised and no page is pushed. Other language codes get no alert at all, and the tap
             // does nothing visible.
-            if (vm.isLoadHalf1 == 0 && vm.isLoadHalf2 == 0)
+            if (game.isLoadHalf1 == 0 && game.isLoadHalf2 == 0)
             {
 
                 if (App._AppLang == "PT" || App._AppLang == "BR")
@@ -686,7 +686,7 @@ public partial class PredictionsDetails : ContentPage
             }
             else
             {
-                string _LinkSumario=vm.LinkSumario;
+                string _LinkSumario=game.LinkSumario;
                 if (_LinkSumario.Contains("g_1_"))
                 {
                     _LinkSumario=_LinkSumario.Replace("g_1_", "");
@@ -698,7 +698,7 @@ public partial class PredictionsDetails : ContentPage
                 ListViewGames.SelectedItem = null;
                 // The statistics page is opened by the fixture's idgame. The trimmed _LinkSumario
                 // above is not passed on.
-                await Navigation.PushAsync(new GameStatistic(vm.idgame));
+                await Navigation.PushAsync(new GameStatistic(game.idgame));
             }
             
         }
