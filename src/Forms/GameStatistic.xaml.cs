@@ -378,10 +378,10 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                 _Col++;
             }
 
-            var AzGrid = new Grid();
-            AzGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(20, GridUnitType.Absolute) });
-            AzGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(1, GridUnitType.Star) });
-            AzGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(30, GridUnitType.Absolute) });
+            var homeStartersGrid = new Grid();
+            homeStartersGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(20, GridUnitType.Absolute) });
+            homeStartersGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(1, GridUnitType.Star) });
+            homeStartersGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(30, GridUnitType.Absolute) });
             var _Seq = 0;
             decimal _TotalPoints = 0;
             // Only status "I" players are listed as starters here. "SU" players go in the
@@ -392,8 +392,8 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                 {
                     // Each player uses two grid rows: 20 for number, name and rating, and 15 for
                     // country and value. This is why _Seq moves forward by 2.
-                    AzGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(20, GridUnitType.Absolute) });
-                    AzGrid.Add(new Label
+                    homeStartersGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(20, GridUnitType.Absolute) });
+                    homeStartersGrid.Add(new Label
                     {
                         Text = vData.participantNumber,
                         HorizontalOptions = LayoutOptions.Start,
@@ -404,7 +404,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                         BackgroundColor = Color.FromArgb("#f5f5f5"),
                         FontSize = 11
                     }, 0, _Seq);
-                    AzGrid.Add(new Label
+                    homeStartersGrid.Add(new Label
                     {
                         Text = vData.participantName,
                         HorizontalOptions = LayoutOptions.Start,
@@ -416,7 +416,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                         BackgroundColor = Color.FromArgb("#f5f5f5"),
                         Background = Color.FromArgb("#f5f5f5")
                     }, 1, _Seq);
-                    AzGrid.Add(new Label
+                    homeStartersGrid.Add(new Label
                     {
                         Text = " ("+vData.playerRating+")",
                         HorizontalOptions = LayoutOptions.End,
@@ -427,8 +427,8 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                         BackgroundColor = Color.FromArgb("#f5f5f5"),
                         FontSize = 11
                     }, 2, _Seq);
-                    AzGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(15, GridUnitType.Absolute) });
-                    AzGrid.Add(new Label
+                    homeStartersGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(15, GridUnitType.Absolute) });
+                    homeStartersGrid.Add(new Label
                     {
                         Text = vData.country + " ("+vData.playervalue+")",
                         HorizontalOptions = LayoutOptions.Start,
@@ -443,17 +443,17 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                     _TotalPoints = _TotalPoints + vData.playervaluedecimal;
                 }
             }
-            initialleft.Add(AzGrid);
+            initialleft.Add(homeStartersGrid);
             // "#,#.#" uses the current culture's separators and drops zero parts. A total of
             // 12500000 shows as "12,500,000€" in English, and a total of 0 shows as only "€".
             totalinitialText.Text = _TotalPoints.ToString("#,#.#")+"€";
             
             // The away grid is a mirror of the home grid: rating on the left and number on the
             // right, so both lists read toward the centre of the page.
-            var AzGrid1 = new Grid();
-            AzGrid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(40, GridUnitType.Absolute),});
-            AzGrid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(1, GridUnitType.Star) });
-            AzGrid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(20, GridUnitType.Absolute),});
+            var awayStartersGrid = new Grid();
+            awayStartersGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(40, GridUnitType.Absolute),});
+            awayStartersGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(1, GridUnitType.Star) });
+            awayStartersGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(20, GridUnitType.Absolute),});
             
           _Seq = 0;
            _TotalPoints = 0;
@@ -463,8 +463,8 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
             {
                 if (vData.playerStatus == "I")
                 {
-                    AzGrid1.RowDefinitions.Add(new RowDefinition { Height = new GridLength(20, GridUnitType.Absolute) });
-                    AzGrid1.Add(new Label
+                    awayStartersGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(20, GridUnitType.Absolute) });
+                    awayStartersGrid.Add(new Label
                     {
                         Text = " ("+vData.playerRating+")",
                         HorizontalOptions = LayoutOptions.End,
@@ -477,7 +477,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                         Background = Color.FromArgb("#f5f5f5"),
                         FontSize = 11
                     }, 0, _Seq);
-                    AzGrid1.Add(new Label
+                    awayStartersGrid.Add(new Label
                     {
                         Text = vData.participantName,
                         HorizontalOptions = LayoutOptions.Start,
@@ -490,7 +490,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                         BackgroundColor = Color.FromArgb("#f5f5f5"),
                         Background = Color.FromArgb("#f5f5f5")
                     }, 1, _Seq);
-                    AzGrid1.Add(new Label
+                    awayStartersGrid.Add(new Label
                     {
                         Text = vData.participantNumber,
                         HorizontalOptions = LayoutOptions.Start,
@@ -503,8 +503,8 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                         Background = Color.FromArgb("#f5f5f5"),
                         FontSize = 11
                     }, 2, _Seq);
-                    AzGrid1.RowDefinitions.Add(new RowDefinition { Height = new GridLength(15, GridUnitType.Absolute) });
-                    AzGrid1.Add(new Label
+                    awayStartersGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(15, GridUnitType.Absolute) });
+                    awayStartersGrid.Add(new Label
                     {
                         Text = vData.country + " ("+vData.playervalue+")",
                         HorizontalOptions = LayoutOptions.Start,
@@ -518,14 +518,14 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                     _TotalPoints = _TotalPoints + vData.playervaluedecimal;
                 }
             }
-            initialright.Add(AzGrid1);
+            initialright.Add(awayStartersGrid);
             totalinitialText1.Text = _TotalPoints.ToString("#,#.#")+"€";
             
             // This is the home substitutes list, with the same layout as the home starters.
-            var AzGrid2 = new Grid();
-            AzGrid2.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(20, GridUnitType.Absolute) });
-            AzGrid2.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(1, GridUnitType.Star) });
-            AzGrid2.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(30, GridUnitType.Absolute) });
+            var homeSubstitutesGrid = new Grid();
+            homeSubstitutesGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(20, GridUnitType.Absolute) });
+            homeSubstitutesGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(1, GridUnitType.Star) });
+            homeSubstitutesGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(30, GridUnitType.Absolute) });
            
              _Seq = 0;
             _TotalPoints = 0;
@@ -534,8 +534,8 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                 if (vData.playerStatus == "SU")
                 {
 
-                    AzGrid2.RowDefinitions.Add(new RowDefinition { Height = new GridLength(20, GridUnitType.Absolute) });
-                    AzGrid2.Add(new Label
+                    homeSubstitutesGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(20, GridUnitType.Absolute) });
+                    homeSubstitutesGrid.Add(new Label
                     {
                         Text = vData.participantNumber,
                         HorizontalOptions = LayoutOptions.Start,
@@ -547,7 +547,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                         FontFamily = "uefaMedium",
                         FontSize = 11
                     }, 0, _Seq);
-                    AzGrid2.Add(new Label
+                    homeSubstitutesGrid.Add(new Label
                     {
                         Text = vData.participantName,
                         HorizontalOptions = LayoutOptions.Start,
@@ -560,7 +560,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                         FontFamily = "uefaMedium",
                         Background = Color.FromArgb("#f5f5f5")
                     }, 1, _Seq);
-                    AzGrid2.Add(new Label
+                    homeSubstitutesGrid.Add(new Label
                     {
                         Text = " ("+vData.playerRating+")",
                         HorizontalOptions = LayoutOptions.End,
@@ -572,8 +572,8 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                         BackgroundColor = Color.FromArgb("#f5f5f5"),
                         FontSize = 11
                     }, 2, _Seq);
-                    AzGrid2.RowDefinitions.Add(new RowDefinition { Height = new GridLength(15, GridUnitType.Absolute) });
-                    AzGrid2.Add(new Label
+                    homeSubstitutesGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(15, GridUnitType.Absolute) });
+                    homeSubstitutesGrid.Add(new Label
                     {
                         Text = vData.country + " ("+vData.playervalue+")",
                         HorizontalOptions = LayoutOptions.Start,
@@ -588,15 +588,15 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                     
                 }
             }
-            subleft.Add(AzGrid2);
+            subleft.Add(homeSubstitutesGrid);
             totalsubuseText.Text = _TotalPoints.ToString("#,#.#")+"€";
             
             // This is the away substitutes list, mirrored like the away starters.
-            var AzGrid3 = new Grid();
-            AzGrid3.ColumnDefinitions.Add(
+            var awaySubstitutesGrid = new Grid();
+            awaySubstitutesGrid.ColumnDefinitions.Add(
                 new ColumnDefinition() { Width = new GridLength(40, GridUnitType.Absolute) });
-            AzGrid3.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(1, GridUnitType.Star) });
-            AzGrid3.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(20, GridUnitType.Absolute) });
+            awaySubstitutesGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(1, GridUnitType.Star) });
+            awaySubstitutesGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(20, GridUnitType.Absolute) });
             
             _Seq = 0;
             _TotalPoints = 0;
@@ -604,8 +604,8 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
             {
                 if (vData.playerStatus == "SU")
                 {
-                    AzGrid3.RowDefinitions.Add(new RowDefinition { Height = new GridLength(20, GridUnitType.Absolute) });
-                    AzGrid3.Add(new Label
+                    awaySubstitutesGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(20, GridUnitType.Absolute) });
+                    awaySubstitutesGrid.Add(new Label
                     {
                         Text = " ("+vData.playerRating+")",
                         HorizontalOptions = LayoutOptions.End,
@@ -617,7 +617,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                         BackgroundColor = Color.FromArgb("#f5f5f5"),
                         FontSize = 11
                     }, 0, _Seq);
-                    AzGrid3.Add(new Label
+                    awaySubstitutesGrid.Add(new Label
                     {
                         Text = vData.participantName,
                         HorizontalOptions = LayoutOptions.Start,
@@ -630,7 +630,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                         BackgroundColor = Color.FromArgb("#f5f5f5"),
                         Background = Color.FromArgb("#f5f5f5")
                     }, 1, _Seq);
-                    AzGrid3.Add(new Label
+                    awaySubstitutesGrid.Add(new Label
                     {
                         Text = vData.participantNumber,
                         HorizontalOptions = LayoutOptions.Start,
@@ -642,8 +642,8 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                         FontFamily = "uefaMedium",
                         FontSize = 11
                     }, 2, _Seq);
-                    AzGrid3.RowDefinitions.Add(new RowDefinition { Height = new GridLength(15, GridUnitType.Absolute) });
-                    AzGrid3.Add(new Label
+                    awaySubstitutesGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(15, GridUnitType.Absolute) });
+                    awaySubstitutesGrid.Add(new Label
                     {
                         Text = vData.country + " ("+vData.playervalue+")",
                         HorizontalOptions = LayoutOptions.Start,
@@ -657,25 +657,25 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                     _TotalPoints = _TotalPoints + vData.playervaluedecimal;
                 }
             }
-            subright.Add(AzGrid3);
+            subright.Add(awaySubstitutesGrid);
             totalsubuseText1.Text = _TotalPoints.ToString("#,#.#")+"€";
             
 
             // Timeline columns: home icon (0), home text (1), minute (2), away text (3), away icon
             // (4). Home events use the left side and away events the right, and both share the
             // minute column in the middle.
-            var AzGrid4 = new Grid();
-            AzGrid4.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(30, GridUnitType.Absolute) });
-            AzGrid4.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(1, GridUnitType.Star) });
-            AzGrid4.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(30, GridUnitType.Absolute) });
-            AzGrid4.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(1, GridUnitType.Star) });
-            AzGrid4.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(30, GridUnitType.Absolute) });
+            var timelineGrid = new Grid();
+            timelineGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(30, GridUnitType.Absolute) });
+            timelineGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(1, GridUnitType.Star) });
+            timelineGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(30, GridUnitType.Absolute) });
+            timelineGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(1, GridUnitType.Star) });
+            timelineGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(30, GridUnitType.Absolute) });
            
             // One 30-unit row is made for each history entry. Each entry fills at most one row,
             // and entries that match no rule fill none.
             foreach (var vData in _Return.gamehistory)
             {
-                AzGrid4.RowDefinitions.Add(new RowDefinition { Height = new GridLength(30, GridUnitType.Absolute) });
+                timelineGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(30, GridUnitType.Absolute) });
               
             }
                 // _Valores is the next free timeline row. It only moves forward when something is
@@ -705,37 +705,37 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                            if (App._AppLang =="DE"){ev2 = "1. HÄLFTE";}
                            if (App._AppLang =="IT"){ev2 = "1 TEMPO";}
 
-                            AzGrid4.Add(new BoxView()
+                            timelineGrid.Add(new BoxView()
                             {
                                 HorizontalOptions = LayoutOptions.Start,
                                 Margin = new Thickness(0, 0, 0, 0),
                                 Color = Color.FromArgb("#F5F5F5")
                             }, 0, _Valores);
-                            AzGrid4.Add(new BoxView()
+                            timelineGrid.Add(new BoxView()
                             {
                                 HorizontalOptions = LayoutOptions.Start,
                                 Margin = new Thickness(0, 0, 0, 0),
                                 Color = Color.FromArgb("#F5F5F5")
                             }, 1, _Valores);
-                            AzGrid4.Add(new BoxView()
+                            timelineGrid.Add(new BoxView()
                             {
                                 HorizontalOptions = LayoutOptions.Start,
                                 Margin = new Thickness(0, 0, 0, 0),
                                 Color = Color.FromArgb("#F5F5F5")
                             }, 2, _Valores);
-                            AzGrid4.Add(new BoxView()
+                            timelineGrid.Add(new BoxView()
                             {
                                 HorizontalOptions = LayoutOptions.Start,
                                 Margin = new Thickness(0, 0, 0, 0),
                                 Color = Color.FromArgb("#F5F5F5")
                             }, 3, _Valores);
-                            AzGrid4.Add(new BoxView()
+                            timelineGrid.Add(new BoxView()
                             {
                                 HorizontalOptions = LayoutOptions.Start,
                                 Margin = new Thickness(0, 0, 0, 0),
                                 Color = Color.FromArgb("#F5F5F5")
                             }, 4, _Valores);
-                            AzGrid4.Add(new Label
+                            timelineGrid.Add(new Label
                             {
                                 Text = ev2,
                                 HorizontalOptions = LayoutOptions.Start,
@@ -757,37 +757,37 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                             if (App._AppLang =="DE"){ev2 = "2. HÄLFTE";}
                             if (App._AppLang =="IT"){ev2 = "2 TEMPO";}
 
-                            AzGrid4.Add(new BoxView()
+                            timelineGrid.Add(new BoxView()
                             {
                                 HorizontalOptions = LayoutOptions.Start,
                                 Margin = new Thickness(0, 0, 0, 0),
                                 Color = Color.FromArgb("#F5F5F5")
                             }, 0, _Valores);
-                            AzGrid4.Add(new BoxView()
+                            timelineGrid.Add(new BoxView()
                             {
                                 HorizontalOptions = LayoutOptions.Start,
                                 Margin = new Thickness(0, 0, 0, 0),
                                 Color = Color.FromArgb("#F5F5F5")
                             }, 1, _Valores);
-                            AzGrid4.Add(new BoxView()
+                            timelineGrid.Add(new BoxView()
                             {
                                 HorizontalOptions = LayoutOptions.Start,
                                 Margin = new Thickness(0, 0, 0, 0),
                                 Color = Color.FromArgb("#F5F5F5")
                             }, 2, _Valores);
-                            AzGrid4.Add(new BoxView()
+                            timelineGrid.Add(new BoxView()
                             {
                                 HorizontalOptions = LayoutOptions.Start,
                                 Margin = new Thickness(0, 0, 0, 0),
                                 Color = Color.FromArgb("#F5F5F5")
                             }, 3, _Valores);
-                            AzGrid4.Add(new BoxView()
+                            timelineGrid.Add(new BoxView()
                             {
                                 HorizontalOptions = LayoutOptions.Start,
                                 Margin = new Thickness(0, 0, 0, 0),
                                 Color = Color.FromArgb("#F5F5F5")
                             }, 4, _Valores);
-                            AzGrid4.Add(new Label
+                            timelineGrid.Add(new Label
                             {
                                 Text = ev2,
                                 HorizontalOptions = LayoutOptions.Start,
@@ -818,7 +818,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                         // below, but each entry has only one action, so it is drawn only once.
                         if (vData.homeaway == "Home" && vData.action == "Goal")
                         {
-                            AzGrid4.Add(new Image()
+                            timelineGrid.Add(new Image()
                             {
                                 WidthRequest = 25,
                                 HeightRequest = 25,
@@ -826,7 +826,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                                 Source = "futgoal.png",
                                 ZIndex=991
                             }, 0, _Valores);
-                            AzGrid4.Add(new Label
+                            timelineGrid.Add(new Label
                             {
                                 Text = vData.description,
                                 HorizontalOptions = LayoutOptions.Start,
@@ -835,7 +835,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                                 Margin = new Thickness(5, 5, 0, 0),
                                 FontSize = 10
                             }, 1, _Valores);
-                            AzGrid4.Add(new Label
+                            timelineGrid.Add(new Label
                             {
                                 Text = vData.minute,
                                 HorizontalOptions = LayoutOptions.Start,
@@ -850,7 +850,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
 
                         if (vData.homeaway == "Away" && vData.action == "Goal")
                         {
-                            AzGrid4.Add(new Image()
+                            timelineGrid.Add(new Image()
                             {
                                 WidthRequest = 25,
                                 HeightRequest = 25,
@@ -859,7 +859,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                                 ZIndex=991
                             }, 4, _Valores);
 
-                            AzGrid4.Add(new Label
+                            timelineGrid.Add(new Label
                             {
                                 Text = vData.description,
                                 HorizontalOptions = LayoutOptions.Start,
@@ -868,7 +868,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                                 Margin = new Thickness(5, 5, 0, 0),
                                 FontSize = 10
                             }, 3, _Valores);
-                            AzGrid4.Add(new Label
+                            timelineGrid.Add(new Label
                             {
                                 Text = vData.minute,
                                 HorizontalOptions = LayoutOptions.Start,
@@ -891,7 +891,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                         if (vData.homeaway == "Home" && vData.action == "Yellow Card")
                         {
 
-                            AzGrid4.Add(new Image()
+                            timelineGrid.Add(new Image()
                             {
                                 WidthRequest = 25,
                                 HeightRequest = 25,
@@ -899,7 +899,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                                 Source = "cartaoamarelo.png",
                                 ZIndex=991
                             }, 0, _Valores);
-                            AzGrid4.Add(new Label
+                            timelineGrid.Add(new Label
                             {
                                 Text = vData.description,
                                 HorizontalOptions = LayoutOptions.Start,
@@ -908,7 +908,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                                 Margin = new Thickness(5, 5, 0, 0),
                                 FontSize = 10
                             }, 1, _Valores);
-                            AzGrid4.Add(new Label
+                            timelineGrid.Add(new Label
                             {
                                 Text = vData.minute,
                                 HorizontalOptions = LayoutOptions.Start,
@@ -924,7 +924,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                         if (vData.homeaway == "Away" && vData.action == "Yellow Card")
                         {
 
-                            AzGrid4.Add(new Image()
+                            timelineGrid.Add(new Image()
                             {
                                 WidthRequest = 25,
                                 HeightRequest = 25,
@@ -933,7 +933,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                                 ZIndex=991
                             }, 4, _Valores);
 
-                            AzGrid4.Add(new Label
+                            timelineGrid.Add(new Label
                             {
                                 Text = vData.description,
                                 HorizontalOptions = LayoutOptions.Start,
@@ -942,7 +942,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                                 Margin = new Thickness(5, 5, 0, 0),
                                 FontSize = 10
                             }, 3, _Valores);
-                            AzGrid4.Add(new Label
+                            timelineGrid.Add(new Label
                             {
                                 Text = vData.minute,
                                 HorizontalOptions = LayoutOptions.Start,
@@ -964,7 +964,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                         if (vData.homeaway == "Home" && vData.action == "Red Card")
                         {
 
-                            AzGrid4.Add(new Image()
+                            timelineGrid.Add(new Image()
                             {
                                 WidthRequest = 25,
                                 HeightRequest = 25,
@@ -972,7 +972,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                                 Source = "cartaovermelho.png",
                                 ZIndex=991
                             }, 0, _Valores);
-                            AzGrid4.Add(new Label
+                            timelineGrid.Add(new Label
                             {
                                 Text = vData.description,
                                 HorizontalOptions = LayoutOptions.Start,
@@ -981,7 +981,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                                 Margin = new Thickness(5, 5, 0, 0),
                                 FontSize = 10
                             }, 1, _Valores);
-                            AzGrid4.Add(new Label
+                            timelineGrid.Add(new Label
                             {
                                 Text = vData.minute,
                                 HorizontalOptions = LayoutOptions.Start,
@@ -998,7 +998,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                         if (vData.homeaway == "Away" && vData.action == "Red Card")
                         {
 
-                            AzGrid4.Add(new Image()
+                            timelineGrid.Add(new Image()
                             {
                                 WidthRequest = 25,
                                 HeightRequest = 25,
@@ -1007,7 +1007,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                                 ZIndex=991
                             }, 4, _Valores);
 
-                            AzGrid4.Add(new Label
+                            timelineGrid.Add(new Label
                             {
                                 Text = vData.description,
                                 HorizontalOptions = LayoutOptions.Start,
@@ -1017,7 +1017,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                                 Margin = new Thickness(5, 5, 0, 0),
                                 FontSize = 10
                             }, 3, _Valores);
-                            AzGrid4.Add(new Label
+                            timelineGrid.Add(new Label
                             {
                                 Text = vData.minute,
                                 HorizontalOptions = LayoutOptions.Start,
@@ -1041,7 +1041,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                         if (vData.homeaway == "Home" && vData.action == "Substitution")
                         {
 
-                            AzGrid4.Add(new Image()
+                            timelineGrid.Add(new Image()
                             {
                                 WidthRequest = 25,
                                 HeightRequest = 25,
@@ -1049,7 +1049,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                                 Source = "substitui.png",
                                 ZIndex=991
                             }, 0, _Valores);
-                            AzGrid4.Add(new Label
+                            timelineGrid.Add(new Label
                             {
                                 Text = vData.description,
                                 HorizontalOptions = LayoutOptions.Start,
@@ -1058,7 +1058,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                                 Margin = new Thickness(5, 5, 0, 0),
                                 FontSize = 10
                             }, 1, _Valores);
-                            AzGrid4.Add(new Label
+                            timelineGrid.Add(new Label
                             {
                                 Text = vData.minute,
                                 HorizontalOptions = LayoutOptions.Start,
@@ -1074,7 +1074,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                         if (vData.homeaway == "Away" && vData.action == "Substitution")
                         {
 
-                            AzGrid4.Add(new Image()
+                            timelineGrid.Add(new Image()
                             {
                                 WidthRequest = 25,
                                 HeightRequest = 25,
@@ -1083,7 +1083,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                                 ZIndex=991
                             }, 4, _Valores);
 
-                            AzGrid4.Add(new Label
+                            timelineGrid.Add(new Label
                             {
                                 Text = vData.description,
                                 HorizontalOptions = LayoutOptions.Start,
@@ -1092,7 +1092,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
                                 Margin = new Thickness(5, 5, 0, 0),
                                 FontSize = 10
                             }, 3, _Valores);
-                            AzGrid4.Add(new Label
+                            timelineGrid.Add(new Label
                             {
                                 Text = vData.minute,
                                 HorizontalOptions = LayoutOptions.Start,
@@ -1109,7 +1109,7 @@ btnparte2.TextColor = App._ColorBtnUnSelText;
 
                     // The timeline is built once, when the page loads. The Summary button only
                     // makes it visible.
-                    stackhistory.Add(AzGrid4);
+                    stackhistory.Add(timelineGrid);
 
                 }
             catch (System.Exception) { }
