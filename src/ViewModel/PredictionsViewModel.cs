@@ -405,7 +405,6 @@ namespace TornMentEdition.ViewModel
                     cjogosdia objcj = new cjogosdia();
                     
                     List<Fixture> predictions = new List<Fixture>();
-                    List<Fixture> predictions2 = new List<Fixture>();
 
 
                     DateTime seldate = _SelDate;
@@ -556,7 +555,6 @@ namespace TornMentEdition.ViewModel
                     decimal temp = 0;
 
                     // Every game below is decorated in place and then appended to the shown list.
-                    int c_pred = objcj.fixtures.Count();
                     if (objcj.fixtures.Count() > 0)
                     {
                         for (int m = 0; m < (objcj.fixtures.Count()); m++)
@@ -978,7 +976,6 @@ namespace TornMentEdition.ViewModel
                     }
                     // A page with fewer than 10 games is taken as the last one for the day; the
                     // cursor goes back to zero and further NextLoad calls stop.
-                    var last_pred = objcj.fixtures.LastOrDefault();
                     _LastGameId = _LastGameId + 1;
                     if (objcj.fixtures.Count() < 10)
                     {
