@@ -475,9 +475,7 @@ namespace TornMentEdition.ViewModel
                                 {
                                     if (row.prevgolosh == "1" && row.prevgolosa == "")
                                     {
-                                        Entities.Fixture _game = new Fixture();
-                                        _game = row;
-                                        predictions.Add(_game);
+                                        predictions.Add(row);
                                     }
                                     objcj.fixtures = predictions;
                                 }
@@ -487,9 +485,7 @@ namespace TornMentEdition.ViewModel
                                 {
                                     if (row.prevgolosh == "" && row.prevgolosa == "2")
                                     {
-                                        Entities.Fixture _game = new Fixture();
-                                        _game = row;
-                                        predictions.Add(_game);
+                                        predictions.Add(row);
                                     }
                                     objcj.fixtures = predictions;
                                 }
@@ -499,9 +495,7 @@ namespace TornMentEdition.ViewModel
                                 {
                                     if (row.prevgolosh == "1" && row.prevgolosa == "X")
                                     {
-                                        Entities.Fixture _game = new Fixture();
-                                        _game = row;
-                                        predictions.Add(_game);
+                                        predictions.Add(row);
                                     }
                                     objcj.fixtures = predictions;
                                 }
@@ -511,9 +505,7 @@ namespace TornMentEdition.ViewModel
                                 {
                                     if (row.prevgolosh == "1" && row.prevgolosa == "2")
                                     {
-                                        Entities.Fixture _game = new Fixture();
-                                        _game = row;
-                                        predictions.Add(_game);
+                                        predictions.Add(row);
                                     }
                                     objcj.fixtures = predictions;
                                 }
@@ -523,9 +515,7 @@ namespace TornMentEdition.ViewModel
                                 {
                                     if (row.prevgolosh == "X" && row.prevgolosa == "2")
                                     {
-                                        Entities.Fixture _game = new Fixture();
-                                        _game = row;
-                                        predictions.Add(_game);
+                                        predictions.Add(row);
                                     }
                                     objcj.fixtures = predictions;
                                 }
@@ -535,9 +525,7 @@ namespace TornMentEdition.ViewModel
                                 {
                                     if (row.prevgolosh == "X" && row.prevgolosa == "")
                                     {
-                                        Entities.Fixture _game = new Fixture();
-                                        _game = row;
-                                        predictions.Add(_game);
+                                        predictions.Add(row);
                                     }
                                     objcj.fixtures = predictions;
                                 }
