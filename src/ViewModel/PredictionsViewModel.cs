@@ -795,8 +795,8 @@ namespace TornMentEdition.ViewModel
                             {
                                 
                                 objcj.fixtures[m].vitoriascasa = objcj.fixtures[m].vitoriascasa.Replace("%", "");
-                                perc_val = (decimal)int.Parse(objcj.fixtures[m].vitoriascasa);
-                                odd_val = (decimal)objcj.fixtures[m].Odd1;
+                                perc_val = int.Parse(objcj.fixtures[m].vitoriascasa);
+                                odd_val = objcj.fixtures[m].Odd1;
                                 objcj.fixtures[m].textresult = "1";
                                 objcj.fixtures[m].textperc = perc_val.ToString();
                                 objcj.fixtures[m].textodd = odd_val.ToString();
@@ -820,8 +820,8 @@ namespace TornMentEdition.ViewModel
                             {
                                 objcj.fixtures[m].vitoriascasa = objcj.fixtures[m].vitoriascasa.Replace("%", "");
                                 objcj.fixtures[m].empatescasa = objcj.fixtures[m].empatescasa.Replace("%", "");
-                                perc_val = (decimal)(int.Parse(objcj.fixtures[m].vitoriascasa) + int.Parse(objcj.fixtures[m].empatescasa));
-                                odd_val = (decimal)objcj.fixtures[m].Odd1x;
+                                perc_val = int.Parse(objcj.fixtures[m].vitoriascasa) + int.Parse(objcj.fixtures[m].empatescasa);
+                                odd_val = objcj.fixtures[m].Odd1x;
                                 objcj.fixtures[m].textresult = "1X";
                                 objcj.fixtures[m].textperc = perc_val.ToString();
                                 objcj.fixtures[m].textodd = odd_val.ToString();
@@ -849,8 +849,8 @@ namespace TornMentEdition.ViewModel
                                 objcj.fixtures[m].prevgolosh = "";
                                 objcj.fixtures[m].previsaoAlfa = objcj.fixtures[m].previsaoAlfa.TrimStart('0');
                                 objcj.fixtures[m].derrotascasa = objcj.fixtures[m].derrotascasa.Replace("%", "");
-                                perc_val = (decimal)int.Parse(objcj.fixtures[m].derrotascasa);
-                                odd_val = (decimal)objcj.fixtures[m].Odd2;
+                                perc_val = int.Parse(objcj.fixtures[m].derrotascasa);
+                                odd_val = objcj.fixtures[m].Odd2;
                                 objcj.fixtures[m].textresult = "2";
                                 objcj.fixtures[m].textperc = perc_val.ToString();
                                 objcj.fixtures[m].textodd = odd_val.ToString();
@@ -876,8 +876,8 @@ namespace TornMentEdition.ViewModel
                                 objcj.fixtures[m].FgOddX2 = "Black";
                                 objcj.fixtures[m].derrotascasa = objcj.fixtures[m].derrotascasa.Replace("%", "");
                                 objcj.fixtures[m].empatescasa = objcj.fixtures[m].empatescasa.Replace("%", "");
-                                perc_val = (decimal)(int.Parse(objcj.fixtures[m].derrotascasa) + int.Parse(objcj.fixtures[m].empatescasa));
-                                odd_val = (decimal)objcj.fixtures[m].Oddx2;
+                                perc_val = int.Parse(objcj.fixtures[m].derrotascasa) + int.Parse(objcj.fixtures[m].empatescasa);
+                                odd_val = objcj.fixtures[m].Oddx2;
                                 objcj.fixtures[m].textresult = "X2";
                                 objcj.fixtures[m].textperc = perc_val.ToString();
                                 objcj.fixtures[m].textodd = odd_val.ToString();
@@ -904,8 +904,8 @@ namespace TornMentEdition.ViewModel
                                 objcj.fixtures[m].FgOdd12 = "Black";
                                 objcj.fixtures[m].derrotascasa = objcj.fixtures[m].derrotascasa.Replace("%", "");
                                 objcj.fixtures[m].vitoriascasa = objcj.fixtures[m].vitoriascasa.Replace("%", "");
-                                perc_val = (decimal)(int.Parse(objcj.fixtures[m].vitoriascasa) + int.Parse(objcj.fixtures[m].derrotascasa));
-                                odd_val = (decimal)objcj.fixtures[m].Odd12;
+                                perc_val = int.Parse(objcj.fixtures[m].vitoriascasa) + int.Parse(objcj.fixtures[m].derrotascasa);
+                                odd_val = objcj.fixtures[m].Odd12;
                                 objcj.fixtures[m].textresult = "12";
                                 objcj.fixtures[m].textperc = perc_val.ToString();
                                 objcj.fixtures[m].textodd = odd_val.ToString();
@@ -928,8 +928,8 @@ namespace TornMentEdition.ViewModel
                             if (objcj.fixtures[m].prevgolosh == "X" && objcj.fixtures[m].prevgolosa == "")
                             {
                                 objcj.fixtures[m].empatescasa = objcj.fixtures[m].empatescasa.Replace("%", "");
-                                perc_val = (decimal)int.Parse(objcj.fixtures[m].empatescasa);
-                                odd_val = (decimal)objcj.fixtures[m].Oddx;
+                                perc_val = int.Parse(objcj.fixtures[m].empatescasa);
+                                odd_val = objcj.fixtures[m].Oddx;
                                 objcj.fixtures[m].textresult = "X";
                                 objcj.fixtures[m].textperc = perc_val.ToString();
                                 objcj.fixtures[m].textodd = odd_val.ToString();
