@@ -1667,7 +1667,6 @@ namespace TornMentEdition.ViewModel
                         if (game.idcasa == _Club)
                         {
 
-                            Fixture _Fixture = new Fixture();
 
                             game.finalgolosmarcadosalfa = game.casagolosmarcados + "-" + game.casagolossofridos;
                             game.finalgolossofridosalfa = game.casagolosmarcadoshalf + "-" + game.casagolossofridoshalf;
@@ -1726,7 +1725,6 @@ namespace TornMentEdition.ViewModel
                         // red when the home side scored more.
                         if (game.idfora == _Club2)
                         {
-                            Fixture _Fixture = new Fixture();
 
                             game.finalgolosmarcadosalfa = game.casagolossofridos + "-" + game.casagolosmarcados;
                             game.finalgolossofridosalfa = game.casagolossofridoshalf + "-" + game.casagolosmarcadoshalf;
@@ -1771,7 +1769,6 @@ namespace TornMentEdition.ViewModel
                     foreach (var game in dsh._ReturnHeadToHead) 
                     {
 
-                        Fixture _Fixture = new Fixture();
 
                         // Head-to-head rows keep the home side's view. cFrColor carries the home
                         // result and cFr1Color the opposite result for the away side, with both
@@ -1839,11 +1836,6 @@ namespace TornMentEdition.ViewModel
 
         private async void RequestGamesStat()
         {
-            List<Microsoft.Maui.Controls.Entry> lista1 = new List<Microsoft.Maui.Controls.Entry>();
-            List<Microsoft.Maui.Controls.Entry> lista2 = new List<Microsoft.Maui.Controls.Entry>();
-            List<Microsoft.Maui.Controls.Entry> lista3 = new List<Microsoft.Maui.Controls.Entry>();
-            List<Microsoft.Maui.Controls.Entry> lista4 = new List<Microsoft.Maui.Controls.Entry>();
-            List<Microsoft.Maui.Controls.Entry> lista5 = new List<Microsoft.Maui.Controls.Entry>();
         }
 
 
