@@ -1813,10 +1813,7 @@ namespace TornMentEdition.ViewModel
             }
             catch (Exception ec)
             {
-                Fixture dsobjx = new Fixture();
-                dsobjx.HasError = true;
-                dsobjx.ErrorDescription = ec.ToString();
-                await Application.Current.MainPage.DisplayAlert("Error", dsobjx.ErrorDescription, "Next !");
+                await Application.Current.MainPage.DisplayAlert("Error", ec.ToString(), "Next !");
 
 
             }
