@@ -951,7 +951,7 @@ namespace TornMentEdition.ViewModel
             // IsVisible and IsBusy are true only while this method runs; the finally block sets
             // both back to false after success or failure.
             IsVisible = true;
-            cEntityGlobalGameStatistics dsh = new cEntityGlobalGameStatistics();
+            cEntityGlobalGameStatistics stats = new cEntityGlobalGameStatistics();
                             IsBusy = true;
                 // Values bound into _Club, _Club2 or _Liga later than this delay are not seen by
                 // this run.
@@ -978,18 +978,18 @@ namespace TornMentEdition.ViewModel
                     // With NullValueHandling.Ignore, JSON nulls are skipped, so those members keep
                     // whatever value the object had after construction instead of being set to
                     // null.
-                    dsh = JsonConvert.DeserializeObject<cEntityGlobalGameStatistics>(json1, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
+                    stats = JsonConvert.DeserializeObject<cEntityGlobalGameStatistics>(json1, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
                     // The custom format uses the current culture's separators and prints at most
                     // two decimals. For example, 1234567.5 becomes "1,234,567.5€" under an English
                     // culture.
-                    _HomeTeamValue = dsh.home_team_value.ToString("#,###,###,###.##") + "€";
-                    _AwayTeamValue = dsh.away_team_value.ToString("#,###,###,###.##") + "€";
-                    _HomeTeamValueLast = dsh.home_team_valuelast.ToString("#,###,###,###.##") + "€";
-                    _AwayTeamValueLast = dsh.away_team_valuelast.ToString("#,###,###,###.##") + "€";
+                    _HomeTeamValue = stats.home_team_value.ToString("#,###,###,###.##") + "€";
+                    _AwayTeamValue = stats.away_team_value.ToString("#,###,###,###.##") + "€";
+                    _HomeTeamValueLast = stats.home_team_valuelast.ToString("#,###,###,###.##") + "€";
+                    _AwayTeamValueLast = stats.away_team_valuelast.ToString("#,###,###,###.##") + "€";
                     // The whole part is kept, so "55.31" is shown as "55%" and "5.5" as "5%". A null
                     // value throws, and the load stops in the catch below.
-                    HomePossesion1 = ((int)decimal.Parse(dsh.home_team_homePossesion, System.Globalization.CultureInfo.InvariantCulture)) + "%";
-                    AwayPossesion1 = ((int)decimal.Parse(dsh.away_team_homePossesion, System.Globalization.CultureInfo.InvariantCulture)) + "%";
+                    HomePossesion1 = ((int)decimal.Parse(stats.home_team_homePossesion, System.Globalization.CultureInfo.InvariantCulture)) + "%";
+                    AwayPossesion1 = ((int)decimal.Parse(stats.away_team_homePossesion, System.Globalization.CultureInfo.InvariantCulture)) + "%";
 
 
 
@@ -997,23 +997,23 @@ namespace TornMentEdition.ViewModel
                     decimal s = 0;
                     // This Count check guarantees at least one game has been scored, which the
                     // division below needs.
-                    if (dsh._ReturnLastHomeGames.Count() > 0)
+                    if (stats._ReturnLastHomeGames.Count() > 0)
                     {
                         // Only indices 0 to 3 fill a slot and add to s; any later entries are
                         // walked past without effect. Every entry is scored from the home side
                         // (home goals against conceded), with no check on idcasa.
-                        for (int w = 0; w < dsh._ReturnLastHomeGames.Count; w++)
+                        for (int w = 0; w < stats._ReturnLastHomeGames.Count; w++)
                         {
                             if (w == 0)
                             {
-                                HomeL1 = dsh._ReturnLastHomeGames[w].casagolosmarcados + "-" + dsh._ReturnLastHomeGames[w].casagolossofridos;
+                                HomeL1 = stats._ReturnLastHomeGames[w].casagolosmarcados + "-" + stats._ReturnLastHomeGames[w].casagolossofridos;
                                 s = s + 3;
 
                                 // casagolosmarcados is text and is parsed on every comparison. A
                                 // value that is not an integer makes int.Parse throw
                                 // FormatException, which ends the whole load in the catch below;
                                 // properties set before that point keep their new values.
-                                if (int.Parse(dsh._ReturnLastHomeGames[w].casagolosmarcados) > dsh._ReturnLastHomeGames[w].casagolossofridos)
+                                if (int.Parse(stats._ReturnLastHomeGames[w].casagolosmarcados) > stats._ReturnLastHomeGames[w].casagolossofridos)
                                 {
                                     // HomeL1XTextColor to HomeL4XTextColor are written again by
                                     // the loop over _ReturnAllHomeGames further down. That loop
@@ -1023,7 +1023,7 @@ namespace TornMentEdition.ViewModel
                                     BoxHomeL1BackgroundColor = Colors.Green;
                                     i = i + 3;
                                 }                                
-                                else if (int.Parse(dsh._ReturnLastHomeGames[w].casagolosmarcados) == dsh._ReturnLastHomeGames[w].casagolossofridos)                             
+                                else if (int.Parse(stats._ReturnLastHomeGames[w].casagolosmarcados) == stats._ReturnLastHomeGames[w].casagolossofridos)                             
                                 {
                                     HomeL1XTextColor = Colors.Black;
                                     BoxHomeL1BackgroundColor = Colors.DarkOrange;
@@ -1038,15 +1038,15 @@ namespace TornMentEdition.ViewModel
                             if (w == 1)
                             {
                                 s = s + 3;
-                                HomeL2 = dsh._ReturnLastHomeGames[w].casagolosmarcados + "-" + dsh._ReturnLastHomeGames[w].casagolossofridos;
+                                HomeL2 = stats._ReturnLastHomeGames[w].casagolosmarcados + "-" + stats._ReturnLastHomeGames[w].casagolossofridos;
 
-                                if (int.Parse(dsh._ReturnLastHomeGames[w].casagolosmarcados) > dsh._ReturnLastHomeGames[w].casagolossofridos)
+                                if (int.Parse(stats._ReturnLastHomeGames[w].casagolosmarcados) > stats._ReturnLastHomeGames[w].casagolossofridos)
                                 {
                                     HomeL2XTextColor = Colors.White;
                                     BoxHomeL2BackgroundColor = Colors.Green;
                                     i = i + 3;
                                 }
-                                else if (int.Parse(dsh._ReturnLastHomeGames[w].casagolosmarcados) == dsh._ReturnLastHomeGames[w].casagolossofridos)
+                                else if (int.Parse(stats._ReturnLastHomeGames[w].casagolosmarcados) == stats._ReturnLastHomeGames[w].casagolossofridos)
                                 {
                                     HomeL2XTextColor = Colors.Black;
                                     BoxHomeL2BackgroundColor = Colors.DarkOrange;
@@ -1062,16 +1062,16 @@ namespace TornMentEdition.ViewModel
                             }
                             if (w == 2)
                             {
-                                HomeL3 = dsh._ReturnLastHomeGames[w].casagolosmarcados + "-" + dsh._ReturnLastHomeGames[w].casagolossofridos;
+                                HomeL3 = stats._ReturnLastHomeGames[w].casagolosmarcados + "-" + stats._ReturnLastHomeGames[w].casagolossofridos;
                                 s = s + 3;
 
-                                if (int.Parse(dsh._ReturnLastHomeGames[w].casagolosmarcados) > dsh._ReturnLastHomeGames[w].casagolossofridos)
+                                if (int.Parse(stats._ReturnLastHomeGames[w].casagolosmarcados) > stats._ReturnLastHomeGames[w].casagolossofridos)
                                 {
                                     HomeL3XTextColor = Colors.White;
                                     BoxHomeL3BackgroundColor = Colors.Green;
                                     i = i + 3;
                                 }
-                                else if (int.Parse(dsh._ReturnLastHomeGames[w].casagolosmarcados) == dsh._ReturnLastHomeGames[w].casagolossofridos)
+                                else if (int.Parse(stats._ReturnLastHomeGames[w].casagolosmarcados) == stats._ReturnLastHomeGames[w].casagolossofridos)
                                 {
                                     HomeL3XTextColor = Colors.Black;
                                     BoxHomeL3BackgroundColor = Colors.DarkOrange;
@@ -1090,16 +1090,16 @@ namespace TornMentEdition.ViewModel
                             if (w == 3)
                             {
 
-                                HomeL4 = dsh._ReturnLastHomeGames[w].casagolosmarcados + "-" + dsh._ReturnLastHomeGames[w].casagolossofridos;
+                                HomeL4 = stats._ReturnLastHomeGames[w].casagolosmarcados + "-" + stats._ReturnLastHomeGames[w].casagolossofridos;
                                 s = s + 3;
 
-                                if (int.Parse(dsh._ReturnLastHomeGames[w].casagolosmarcados) > dsh._ReturnLastHomeGames[w].casagolossofridos)
+                                if (int.Parse(stats._ReturnLastHomeGames[w].casagolosmarcados) > stats._ReturnLastHomeGames[w].casagolossofridos)
                                 {
                                     HomeL4XTextColor = Colors.White;
                                     BoxHomeL4BackgroundColor = Colors.Green;
                                     i = i + 3;
                                 }
-                                else if (int.Parse(dsh._ReturnLastHomeGames[w].casagolosmarcados) == dsh._ReturnLastHomeGames[w].casagolossofridos)
+                                else if (int.Parse(stats._ReturnLastHomeGames[w].casagolosmarcados) == stats._ReturnLastHomeGames[w].casagolossofridos)
                                 {
                                     HomeL4XTextColor = Colors.Black;
                                     BoxHomeL4BackgroundColor = Colors.DarkOrange;
@@ -1125,36 +1125,36 @@ namespace TornMentEdition.ViewModel
                     
                     // The same scoring applies to _Club2. i is reset for this pass, while s1 is a
                     // fresh total of the points available.
-                    if (dsh._ReturnLastAwayGames.Count() > 0)
+                    if (stats._ReturnLastAwayGames.Count() > 0)
                     {
                         i = 0;
                         decimal s1 = 0;
-                        for (int w = 0; w < dsh._ReturnLastAwayGames.Count; w++)
+                        for (int w = 0; w < stats._ReturnLastAwayGames.Count; w++)
                         {
                             // Only games in which _Club2 was the visiting side are scored. The
                             // slot still follows the index w, so an entry that fails this test
                             // leaves its slot (AwayL1 to AwayL4) and that slot's colours as they
                             // were, and the form is then taken over fewer than four games.
-                            if (dsh._ReturnLastAwayGames[w].idfora == _Club2)
+                            if (stats._ReturnLastAwayGames[w].idfora == _Club2)
                             {
                                 if (w == 0)
                                 {
 
 
 
-                                    AwayL1 = dsh._ReturnLastAwayGames[w].casagolosmarcados + "-" + dsh._ReturnLastAwayGames[w].casagolossofridos;
+                                    AwayL1 = stats._ReturnLastAwayGames[w].casagolosmarcados + "-" + stats._ReturnLastAwayGames[w].casagolossofridos;
                                     s1 = s1 + 3;
                                     // _Club2 was the visitor in this game, so its goals are
                                     // casagolossofridos. Fewer home goals is a win (green, 3
                                     // points), equal goals a draw (orange, 1 point), and anything
                                     // else a loss (red, no points).
-                                    if (int.Parse(dsh._ReturnLastAwayGames[w].casagolosmarcados) < dsh._ReturnLastAwayGames[w].casagolossofridos)
+                                    if (int.Parse(stats._ReturnLastAwayGames[w].casagolosmarcados) < stats._ReturnLastAwayGames[w].casagolossofridos)
                                     {
                                         AwayL1XTextColor = Colors.White;
                                         BoxAwayL1BackgroundColor = Colors.Green;
                                         i = i + 3;
                                     }
-                                    else if (int.Parse(dsh._ReturnLastAwayGames[w].casagolosmarcados) == dsh._ReturnLastAwayGames[w].casagolossofridos)
+                                    else if (int.Parse(stats._ReturnLastAwayGames[w].casagolosmarcados) == stats._ReturnLastAwayGames[w].casagolossofridos)
                                     {
                                         AwayL1XTextColor = Colors.Black;
                                         BoxAwayL1BackgroundColor = Colors.DarkOrange;
@@ -1168,15 +1168,15 @@ namespace TornMentEdition.ViewModel
                                 }
                                 if (w == 1)
                                 {
-                                    AwayL2 = dsh._ReturnLastAwayGames[w].casagolosmarcados + "-" + dsh._ReturnLastAwayGames[w].casagolossofridos;
+                                    AwayL2 = stats._ReturnLastAwayGames[w].casagolosmarcados + "-" + stats._ReturnLastAwayGames[w].casagolossofridos;
                                     s1 = s1 + 3;
-                                    if (int.Parse(dsh._ReturnLastAwayGames[w].casagolosmarcados) < dsh._ReturnLastAwayGames[w].casagolossofridos)
+                                    if (int.Parse(stats._ReturnLastAwayGames[w].casagolosmarcados) < stats._ReturnLastAwayGames[w].casagolossofridos)
                                     {
                                         AwayL2XTextColor = Colors.White;
                                         BoxAwayL2BackgroundColor = Colors.Green;
                                         i = i + 3;
                                     }
-                                    else if (int.Parse(dsh._ReturnLastAwayGames[w].casagolosmarcados) == dsh._ReturnLastAwayGames[w].casagolossofridos)
+                                    else if (int.Parse(stats._ReturnLastAwayGames[w].casagolosmarcados) == stats._ReturnLastAwayGames[w].casagolossofridos)
                                     {
                                         AwayL2XTextColor = Colors.Black;
                                         BoxAwayL2BackgroundColor = Colors.DarkOrange;
@@ -1191,15 +1191,15 @@ namespace TornMentEdition.ViewModel
                                 if (w == 2)
                                 {
 
-                                    AwayL3 = dsh._ReturnLastAwayGames[w].casagolosmarcados + "-" + dsh._ReturnLastAwayGames[w].casagolossofridos;
+                                    AwayL3 = stats._ReturnLastAwayGames[w].casagolosmarcados + "-" + stats._ReturnLastAwayGames[w].casagolossofridos;
                                     s1 = s1 + 3;
-                                    if (int.Parse(dsh._ReturnLastAwayGames[w].casagolosmarcados) < dsh._ReturnLastAwayGames[w].casagolossofridos)
+                                    if (int.Parse(stats._ReturnLastAwayGames[w].casagolosmarcados) < stats._ReturnLastAwayGames[w].casagolossofridos)
                                     {
                                         AwayL3XTextColor = Colors.White;
                                         BoxAwayL3BackgroundColor = Colors.Green;
                                                 i = i + 3;
                                     }
-                                    else if (int.Parse(dsh._ReturnLastAwayGames[w].casagolosmarcados) == dsh._ReturnLastAwayGames[w].casagolossofridos)
+                                    else if (int.Parse(stats._ReturnLastAwayGames[w].casagolosmarcados) == stats._ReturnLastAwayGames[w].casagolossofridos)
                                     {
                                         AwayL3XTextColor = Colors.Black;
                                         BoxAwayL3BackgroundColor = Colors.DarkOrange;
@@ -1215,15 +1215,15 @@ namespace TornMentEdition.ViewModel
 
                                 if (w == 3)
                                 {
-                                    AwayL4 = dsh._ReturnLastAwayGames[w].casagolosmarcados + "-" + dsh._ReturnLastAwayGames[w].casagolossofridos;
+                                    AwayL4 = stats._ReturnLastAwayGames[w].casagolosmarcados + "-" + stats._ReturnLastAwayGames[w].casagolossofridos;
                                     s1 = s1 + 3;
-                                    if (int.Parse(dsh._ReturnLastAwayGames[w].casagolosmarcados) < dsh._ReturnLastAwayGames[w].casagolossofridos)
+                                    if (int.Parse(stats._ReturnLastAwayGames[w].casagolosmarcados) < stats._ReturnLastAwayGames[w].casagolossofridos)
                                     {
                                         AwayL4XTextColor = Colors.White;
                                         BoxAwayL4BackgroundColor = Colors.Green;
                                         i = i + 3;
                                     }
-                                    else if (int.Parse(dsh._ReturnLastAwayGames[w].casagolosmarcados) == dsh._ReturnLastAwayGames[w].casagolossofridos)
+                                    else if (int.Parse(stats._ReturnLastAwayGames[w].casagolosmarcados) == stats._ReturnLastAwayGames[w].casagolossofridos)
                                     {
                                         AwayL4XTextColor = Colors.Black;
                                         BoxAwayL4BackgroundColor = Colors.DarkOrange;
@@ -1257,27 +1257,27 @@ namespace TornMentEdition.ViewModel
 
                     // Goal and attempt figures are shown exactly as the service sends them; only
                     // the form and possession totals are turned into text here.
-                    AwayGoalAtemp = dsh.away_team_homegoalstenps;
-                    HomeGoalAtemp = dsh.home_team_homegoalstenps;
-                    HomeGoalScored = dsh.home_golosmarcados;
-                    AwayGoalScored = dsh.away_golosmarcados;
-                    HomeGoalTaken = dsh.home_golossofridos;
-                    AwayGoalTaken = dsh.away_golossofridos;
-                    AwayGoalAtempTot = dsh.away_team_allgoalstenps;
-                    HomeGoalAtempTot = dsh.home_team_allgoalstenps;
-                    HomeGoalScoredTot = dsh.home_golosmarcadosTot;
-                    AwayGoalScoredTot = dsh.away_golosmarcadosTot;
-                    HomeGoalTakenTot = dsh.home_golossofridosTot;
-                    AwayGoalTakenTot = dsh.away_golossofridosTot;
-                    HomeFormTot = dsh.home_formTot.ToString();
-                    AwayFormTot = dsh.away_formTot.ToString();
-                    HomePossesionTot = dsh.home_team_homePossesionTot.ToString();
-                    AwayPossesionTot = dsh.away_team_homePossesionTot.ToString();
+                    AwayGoalAtemp = stats.away_team_homegoalstenps;
+                    HomeGoalAtemp = stats.home_team_homegoalstenps;
+                    HomeGoalScored = stats.home_golosmarcados;
+                    AwayGoalScored = stats.away_golosmarcados;
+                    HomeGoalTaken = stats.home_golossofridos;
+                    AwayGoalTaken = stats.away_golossofridos;
+                    AwayGoalAtempTot = stats.away_team_allgoalstenps;
+                    HomeGoalAtempTot = stats.home_team_allgoalstenps;
+                    HomeGoalScoredTot = stats.home_golosmarcadosTot;
+                    AwayGoalScoredTot = stats.away_golosmarcadosTot;
+                    HomeGoalTakenTot = stats.home_golossofridosTot;
+                    AwayGoalTakenTot = stats.away_golossofridosTot;
+                    HomeFormTot = stats.home_formTot.ToString();
+                    AwayFormTot = stats.away_formTot.ToString();
+                    HomePossesionTot = stats.home_team_homePossesionTot.ToString();
+                    AwayPossesionTot = stats.away_team_homePossesionTot.ToString();
 
 
-                    if (dsh._ReturnAllHomeGames.Count() > 0)
+                    if (stats._ReturnAllHomeGames.Count() > 0)
                     {
-                        for (int w = 0; w < dsh._ReturnAllHomeGames.Count; w++)
+                        for (int w = 0; w < stats._ReturnAllHomeGames.Count; w++)
                         {
                             if (w == 0)
                             {
@@ -1285,16 +1285,16 @@ namespace TornMentEdition.ViewModel
                                 // it hosted (idcasa == _Club), more home goals is a win; in the
                                 // else branch the comparison is reversed and fewer home goals is a
                                 // win. The score text stays home-first in both cases.
-                                if (dsh._ReturnAllHomeGames[w].idcasa == _Club)
+                                if (stats._ReturnAllHomeGames[w].idcasa == _Club)
                                 {
-                                    HomeL1X = dsh._ReturnAllHomeGames[w].casagolosmarcados + "-" + dsh._ReturnAllHomeGames[w].casagolossofridos;
+                                    HomeL1X = stats._ReturnAllHomeGames[w].casagolosmarcados + "-" + stats._ReturnAllHomeGames[w].casagolossofridos;
                                     
-                                    if (int.Parse(dsh._ReturnAllHomeGames[w].casagolosmarcados) > dsh._ReturnAllHomeGames[w].casagolossofridos)
+                                    if (int.Parse(stats._ReturnAllHomeGames[w].casagolosmarcados) > stats._ReturnAllHomeGames[w].casagolossofridos)
                                     {
                                         HomeL1XTextColor = Colors.White;
                                         BoxHomeL1XBackgroundColor = Colors.Green;
                                     }                                    
-                                    else if (int.Parse(dsh._ReturnAllHomeGames[w].casagolosmarcados) == dsh._ReturnAllHomeGames[w].casagolossofridos)                                    
+                                    else if (int.Parse(stats._ReturnAllHomeGames[w].casagolosmarcados) == stats._ReturnAllHomeGames[w].casagolossofridos)                                    
                                     {
                                         HomeL1XTextColor = Colors.Black;
                                         BoxHomeL1XBackgroundColor = Colors.DarkOrange;
@@ -1308,14 +1308,14 @@ namespace TornMentEdition.ViewModel
                                 else
                                 {
 
-                                    HomeL1X = dsh._ReturnAllHomeGames[w].casagolosmarcados + "-" + dsh._ReturnAllHomeGames[w].casagolossofridos;
+                                    HomeL1X = stats._ReturnAllHomeGames[w].casagolosmarcados + "-" + stats._ReturnAllHomeGames[w].casagolossofridos;
 
-                                    if (int.Parse(dsh._ReturnAllHomeGames[w].casagolosmarcados) < dsh._ReturnAllHomeGames[w].casagolossofridos)
+                                    if (int.Parse(stats._ReturnAllHomeGames[w].casagolosmarcados) < stats._ReturnAllHomeGames[w].casagolossofridos)
                                     {
                                         HomeL1XTextColor = Colors.White;
                                         BoxHomeL1XBackgroundColor = Colors.Green;
                                     }
-                                    else if (int.Parse(dsh._ReturnAllHomeGames[w].casagolosmarcados) == dsh._ReturnAllHomeGames[w].casagolossofridos)
+                                    else if (int.Parse(stats._ReturnAllHomeGames[w].casagolosmarcados) == stats._ReturnAllHomeGames[w].casagolossofridos)
                                     {
                                         HomeL1XTextColor = Colors.Black;
                                         BoxHomeL1XBackgroundColor = Colors.DarkOrange;
@@ -1329,15 +1329,15 @@ namespace TornMentEdition.ViewModel
                             }
                             if (w == 1)
                             {
-                                if (dsh._ReturnAllHomeGames[w].idcasa == _Club)
+                                if (stats._ReturnAllHomeGames[w].idcasa == _Club)
                                 {
-                                    HomeL2X = dsh._ReturnAllHomeGames[w].casagolosmarcados + "-" + dsh._ReturnAllHomeGames[w].casagolossofridos;
-                                    if (int.Parse(dsh._ReturnAllHomeGames[w].casagolosmarcados) > dsh._ReturnAllHomeGames[w].casagolossofridos)
+                                    HomeL2X = stats._ReturnAllHomeGames[w].casagolosmarcados + "-" + stats._ReturnAllHomeGames[w].casagolossofridos;
+                                    if (int.Parse(stats._ReturnAllHomeGames[w].casagolosmarcados) > stats._ReturnAllHomeGames[w].casagolossofridos)
                                     {
                                         HomeL2XTextColor = Colors.White;
                                         BoxHomeL2XBackgroundColor = Colors.Green;
                                     }
-                                    else if (int.Parse(dsh._ReturnAllHomeGames[w].casagolosmarcados) == dsh._ReturnAllHomeGames[w].casagolossofridos)
+                                    else if (int.Parse(stats._ReturnAllHomeGames[w].casagolosmarcados) == stats._ReturnAllHomeGames[w].casagolossofridos)
                                     {
                                         HomeL2XTextColor = Colors.Black;
                                         BoxHomeL2XBackgroundColor = Colors.DarkOrange;
@@ -1350,14 +1350,14 @@ namespace TornMentEdition.ViewModel
                                 }
                                 else
                                 {
-                                    HomeL2X = dsh._ReturnAllHomeGames[w].casagolosmarcados + "-" + dsh._ReturnAllHomeGames[w].casagolossofridos;
+                                    HomeL2X = stats._ReturnAllHomeGames[w].casagolosmarcados + "-" + stats._ReturnAllHomeGames[w].casagolossofridos;
 
-                                    if (int.Parse(dsh._ReturnAllHomeGames[w].casagolosmarcados) < dsh._ReturnAllHomeGames[w].casagolossofridos)
+                                    if (int.Parse(stats._ReturnAllHomeGames[w].casagolosmarcados) < stats._ReturnAllHomeGames[w].casagolossofridos)
                                     {
                                         HomeL2XTextColor = Colors.White;
                                         BoxHomeL2XBackgroundColor = Colors.Green;
                                     }
-                                    else if (int.Parse(dsh._ReturnAllHomeGames[w].casagolosmarcados) == dsh._ReturnAllHomeGames[w].casagolossofridos)
+                                    else if (int.Parse(stats._ReturnAllHomeGames[w].casagolosmarcados) == stats._ReturnAllHomeGames[w].casagolossofridos)
                                     {
                                         HomeL2XTextColor = Colors.Black;
                                         BoxHomeL2XBackgroundColor = Colors.DarkOrange;
@@ -1371,15 +1371,15 @@ namespace TornMentEdition.ViewModel
                             }
                             if (w == 2)
                             {
-                                if (dsh._ReturnAllHomeGames[w].idcasa == _Club)
+                                if (stats._ReturnAllHomeGames[w].idcasa == _Club)
                                 {
-                                    HomeL3X = dsh._ReturnAllHomeGames[w].casagolosmarcados + "-" + dsh._ReturnAllHomeGames[w].casagolossofridos;
-                                    if (int.Parse(dsh._ReturnAllHomeGames[w].casagolosmarcados) > dsh._ReturnAllHomeGames[w].casagolossofridos)
+                                    HomeL3X = stats._ReturnAllHomeGames[w].casagolosmarcados + "-" + stats._ReturnAllHomeGames[w].casagolossofridos;
+                                    if (int.Parse(stats._ReturnAllHomeGames[w].casagolosmarcados) > stats._ReturnAllHomeGames[w].casagolossofridos)
                                     {
                                         HomeL3XTextColor = Colors.White;
                                         BoxHomeL3XBackgroundColor = Colors.Green;
                                     }
-                                    else if (int.Parse(dsh._ReturnAllHomeGames[w].casagolosmarcados) == dsh._ReturnAllHomeGames[w].casagolossofridos)
+                                    else if (int.Parse(stats._ReturnAllHomeGames[w].casagolosmarcados) == stats._ReturnAllHomeGames[w].casagolossofridos)
                                     {
                                         HomeL3XTextColor = Colors.Black;
                                         BoxHomeL3XBackgroundColor = Colors.DarkOrange;
@@ -1393,13 +1393,13 @@ namespace TornMentEdition.ViewModel
                                 }
                                 else
                                 {
-                                    HomeL3X = dsh._ReturnAllHomeGames[w].casagolosmarcados + "-" + dsh._ReturnAllHomeGames[w].casagolossofridos;
-                                    if (int.Parse(dsh._ReturnAllHomeGames[w].casagolosmarcados) < dsh._ReturnAllHomeGames[w].casagolossofridos)
+                                    HomeL3X = stats._ReturnAllHomeGames[w].casagolosmarcados + "-" + stats._ReturnAllHomeGames[w].casagolossofridos;
+                                    if (int.Parse(stats._ReturnAllHomeGames[w].casagolosmarcados) < stats._ReturnAllHomeGames[w].casagolossofridos)
                                     {
                                         HomeL3XTextColor = Colors.White;
                                         BoxHomeL3XBackgroundColor = Colors.Green;
                                     }
-                                    else if (int.Parse(dsh._ReturnAllHomeGames[w].casagolosmarcados) == dsh._ReturnAllHomeGames[w].casagolossofridos)
+                                    else if (int.Parse(stats._ReturnAllHomeGames[w].casagolosmarcados) == stats._ReturnAllHomeGames[w].casagolossofridos)
                                     {
                                         HomeL3XTextColor = Colors.Black;
                                         BoxHomeL3XBackgroundColor = Colors.DarkOrange;
@@ -1414,15 +1414,15 @@ namespace TornMentEdition.ViewModel
                             }
                             if (w == 3)
                             {
-                                if (dsh._ReturnAllHomeGames[w].idcasa == _Club)
+                                if (stats._ReturnAllHomeGames[w].idcasa == _Club)
                                 {
-                                    HomeL4X = dsh._ReturnAllHomeGames[w].casagolosmarcados + "-" + dsh._ReturnAllHomeGames[w].casagolossofridos;
-                                    if (int.Parse(dsh._ReturnAllHomeGames[w].casagolosmarcados) > dsh._ReturnAllHomeGames[w].casagolossofridos)
+                                    HomeL4X = stats._ReturnAllHomeGames[w].casagolosmarcados + "-" + stats._ReturnAllHomeGames[w].casagolossofridos;
+                                    if (int.Parse(stats._ReturnAllHomeGames[w].casagolosmarcados) > stats._ReturnAllHomeGames[w].casagolossofridos)
                                     {
                                         HomeL4XTextColor = Colors.White;
                                         BoxHomeL4XBackgroundColor = Colors.Green;
                                     }
-                                    else if (int.Parse(dsh._ReturnAllHomeGames[w].casagolosmarcados) == dsh._ReturnAllHomeGames[w].casagolossofridos)
+                                    else if (int.Parse(stats._ReturnAllHomeGames[w].casagolosmarcados) == stats._ReturnAllHomeGames[w].casagolossofridos)
                                     {
                                         HomeL4XTextColor = Colors.Black;
                                         BoxHomeL4XBackgroundColor = Colors.DarkOrange;
@@ -1436,13 +1436,13 @@ namespace TornMentEdition.ViewModel
                                 }
                                 else
                                 {
-                                    HomeL4X = dsh._ReturnAllHomeGames[w].casagolosmarcados + "-" + dsh._ReturnAllHomeGames[w].casagolossofridos;
-                                    if (int.Parse(dsh._ReturnAllHomeGames[w].casagolosmarcados) < dsh._ReturnAllHomeGames[w].casagolossofridos)
+                                    HomeL4X = stats._ReturnAllHomeGames[w].casagolosmarcados + "-" + stats._ReturnAllHomeGames[w].casagolossofridos;
+                                    if (int.Parse(stats._ReturnAllHomeGames[w].casagolosmarcados) < stats._ReturnAllHomeGames[w].casagolossofridos)
                                     {
                                         HomeL4XTextColor = Colors.White;
                                         BoxHomeL4XBackgroundColor = Colors.Green;
                                     }
-                                    else if (int.Parse(dsh._ReturnAllHomeGames[w].casagolosmarcados) == dsh._ReturnAllHomeGames[w].casagolossofridos)
+                                    else if (int.Parse(stats._ReturnAllHomeGames[w].casagolosmarcados) == stats._ReturnAllHomeGames[w].casagolossofridos)
                                     {
                                         HomeL4XTextColor = Colors.Black;
                                         BoxHomeL4XBackgroundColor = Colors.DarkOrange;
@@ -1469,23 +1469,23 @@ namespace TornMentEdition.ViewModel
 
 
 
-                    if (dsh._ReturnAllAwayGames.Count() > 0)
+                    if (stats._ReturnAllAwayGames.Count() > 0)
                     {
-                        for (int w = 0; w < dsh._ReturnAllAwayGames.Count; w++)
+                        for (int w = 0; w < stats._ReturnAllAwayGames.Count; w++)
                         {
                             if (w == 0)
                             {
                                 // This mirrors the home slots. When _Club2 was the visitor, fewer
                                 // home goals is a win; otherwise more home goals is a win.
-                                if (dsh._ReturnAllAwayGames[w].idfora == _Club2)
+                                if (stats._ReturnAllAwayGames[w].idfora == _Club2)
                                 {
-                                    AwayL1X = dsh._ReturnAllAwayGames[w].casagolosmarcados + "-" + dsh._ReturnAllAwayGames[w].casagolossofridos;
-                                    if (int.Parse(dsh._ReturnAllAwayGames[w].casagolosmarcados) < dsh._ReturnAllAwayGames[w].casagolossofridos)
+                                    AwayL1X = stats._ReturnAllAwayGames[w].casagolosmarcados + "-" + stats._ReturnAllAwayGames[w].casagolossofridos;
+                                    if (int.Parse(stats._ReturnAllAwayGames[w].casagolosmarcados) < stats._ReturnAllAwayGames[w].casagolossofridos)
                                     {
                                         AwayL1XTextColor = Colors.White;
                                         BoxAwayL1XBackgroundColor = Colors.Green;
                                     }
-                                    else if (int.Parse(dsh._ReturnAllAwayGames[w].casagolosmarcados) == dsh._ReturnAllAwayGames[w].casagolossofridos)
+                                    else if (int.Parse(stats._ReturnAllAwayGames[w].casagolosmarcados) == stats._ReturnAllAwayGames[w].casagolossofridos)
                                     {
                                         AwayL1XTextColor = Colors.Black;
                                         BoxAwayL1XBackgroundColor = Colors.DarkOrange;
@@ -1498,13 +1498,13 @@ namespace TornMentEdition.ViewModel
                                 }
                                 else
                                 {
-                                    AwayL1X = dsh._ReturnAllAwayGames[w].casagolosmarcados + "-" + dsh._ReturnAllAwayGames[w].casagolossofridos;
-                                    if (int.Parse(dsh._ReturnAllAwayGames[w].casagolosmarcados) > dsh._ReturnAllAwayGames[w].casagolossofridos)
+                                    AwayL1X = stats._ReturnAllAwayGames[w].casagolosmarcados + "-" + stats._ReturnAllAwayGames[w].casagolossofridos;
+                                    if (int.Parse(stats._ReturnAllAwayGames[w].casagolosmarcados) > stats._ReturnAllAwayGames[w].casagolossofridos)
                                     {
                                         AwayL1XTextColor = Colors.White;
                                         BoxAwayL1XBackgroundColor = Colors.Green;
                                     }
-                                    else if (int.Parse(dsh._ReturnAllAwayGames[w].casagolosmarcados) == dsh._ReturnAllAwayGames[w].casagolossofridos)
+                                    else if (int.Parse(stats._ReturnAllAwayGames[w].casagolosmarcados) == stats._ReturnAllAwayGames[w].casagolossofridos)
                                     {
                                         AwayL1XTextColor = Colors.Black;
                                         BoxAwayL1XBackgroundColor = Colors.DarkOrange;
@@ -1518,15 +1518,15 @@ namespace TornMentEdition.ViewModel
                             }
                             if (w == 1)
                             {
-                                if (dsh._ReturnAllAwayGames[w].idfora == _Club2)
+                                if (stats._ReturnAllAwayGames[w].idfora == _Club2)
                                 {
-                                    AwayL2X = dsh._ReturnAllAwayGames[w].casagolosmarcados + "-" + dsh._ReturnAllAwayGames[w].casagolossofridos;
-                                    if (int.Parse(dsh._ReturnAllAwayGames[w].casagolosmarcados) < dsh._ReturnAllAwayGames[w].casagolossofridos)
+                                    AwayL2X = stats._ReturnAllAwayGames[w].casagolosmarcados + "-" + stats._ReturnAllAwayGames[w].casagolossofridos;
+                                    if (int.Parse(stats._ReturnAllAwayGames[w].casagolosmarcados) < stats._ReturnAllAwayGames[w].casagolossofridos)
                                     {
                                         AwayL2XTextColor = Colors.White;
                                         BoxAwayL2XBackgroundColor = Colors.Green;
                                     }
-                                    else if (int.Parse(dsh._ReturnAllAwayGames[w].casagolosmarcados) == dsh._ReturnAllAwayGames[w].casagolossofridos)
+                                    else if (int.Parse(stats._ReturnAllAwayGames[w].casagolosmarcados) == stats._ReturnAllAwayGames[w].casagolossofridos)
                                     {
                                         AwayL2XTextColor = Colors.Black;
                                         BoxAwayL2XBackgroundColor = Colors.DarkOrange;
@@ -1539,13 +1539,13 @@ namespace TornMentEdition.ViewModel
                                 }
                                 else
                                 {
-                                    AwayL2X = dsh._ReturnAllAwayGames[w].casagolosmarcados + "-" + dsh._ReturnAllAwayGames[w].casagolossofridos;
-                                    if (int.Parse(dsh._ReturnAllAwayGames[w].casagolosmarcados) > dsh._ReturnAllAwayGames[w].casagolossofridos)
+                                    AwayL2X = stats._ReturnAllAwayGames[w].casagolosmarcados + "-" + stats._ReturnAllAwayGames[w].casagolossofridos;
+                                    if (int.Parse(stats._ReturnAllAwayGames[w].casagolosmarcados) > stats._ReturnAllAwayGames[w].casagolossofridos)
                                     {
                                         AwayL2XTextColor = Colors.White;
                                         BoxAwayL2XBackgroundColor = Colors.Green;
                                     }
-                                    else if (int.Parse(dsh._ReturnAllAwayGames[w].casagolosmarcados) == dsh._ReturnAllAwayGames[w].casagolossofridos)
+                                    else if (int.Parse(stats._ReturnAllAwayGames[w].casagolosmarcados) == stats._ReturnAllAwayGames[w].casagolossofridos)
                                     {
                                         AwayL2XTextColor = Colors.Black;
                                         BoxAwayL2XBackgroundColor = Colors.DarkOrange;
@@ -1559,15 +1559,15 @@ namespace TornMentEdition.ViewModel
                             }
                             if (w == 2)
                             {
-                                if (dsh._ReturnAllAwayGames[w].idfora == _Club2)
+                                if (stats._ReturnAllAwayGames[w].idfora == _Club2)
                                 {
-                                    AwayL3X = dsh._ReturnAllAwayGames[w].casagolosmarcados + "-" + dsh._ReturnAllAwayGames[w].casagolossofridos;
-                                    if (int.Parse(dsh._ReturnAllAwayGames[w].casagolosmarcados) < dsh._ReturnAllAwayGames[w].casagolossofridos)
+                                    AwayL3X = stats._ReturnAllAwayGames[w].casagolosmarcados + "-" + stats._ReturnAllAwayGames[w].casagolossofridos;
+                                    if (int.Parse(stats._ReturnAllAwayGames[w].casagolosmarcados) < stats._ReturnAllAwayGames[w].casagolossofridos)
                                     {
                                         AwayL3XTextColor = Colors.White;
                                         BoxAwayL3XBackgroundColor = Colors.Green;
                                     }
-                                    else if (int.Parse(dsh._ReturnAllAwayGames[w].casagolosmarcados) == dsh._ReturnAllAwayGames[w].casagolossofridos)
+                                    else if (int.Parse(stats._ReturnAllAwayGames[w].casagolosmarcados) == stats._ReturnAllAwayGames[w].casagolossofridos)
                                     {
                                         AwayL3XTextColor = Colors.Black;
                                         BoxAwayL3XBackgroundColor = Colors.DarkOrange;
@@ -1580,13 +1580,13 @@ namespace TornMentEdition.ViewModel
                                 }
                                 else
                                 {
-                                    AwayL3X = dsh._ReturnAllAwayGames[w].casagolosmarcados + "-" + dsh._ReturnAllAwayGames[w].casagolossofridos;
-                                    if (int.Parse(dsh._ReturnAllAwayGames[w].casagolosmarcados) > dsh._ReturnAllAwayGames[w].casagolossofridos)
+                                    AwayL3X = stats._ReturnAllAwayGames[w].casagolosmarcados + "-" + stats._ReturnAllAwayGames[w].casagolossofridos;
+                                    if (int.Parse(stats._ReturnAllAwayGames[w].casagolosmarcados) > stats._ReturnAllAwayGames[w].casagolossofridos)
                                     {
                                         AwayL3XTextColor = Colors.White;
                                         BoxAwayL3XBackgroundColor = Colors.Green;
                                     }
-                                    else if (int.Parse(dsh._ReturnAllAwayGames[w].casagolosmarcados) == dsh._ReturnAllAwayGames[w].casagolossofridos)
+                                    else if (int.Parse(stats._ReturnAllAwayGames[w].casagolosmarcados) == stats._ReturnAllAwayGames[w].casagolossofridos)
                                     {
                                         AwayL3XTextColor = Colors.Black;
                                         BoxAwayL3XBackgroundColor = Colors.DarkOrange;
@@ -1600,15 +1600,15 @@ namespace TornMentEdition.ViewModel
                             }
                             if (w == 3)
                             {
-                                if (dsh._ReturnAllAwayGames[w].idfora == _Club2)
+                                if (stats._ReturnAllAwayGames[w].idfora == _Club2)
                                 {
-                                    AwayL4X = dsh._ReturnAllAwayGames[w].casagolosmarcados + "-" + dsh._ReturnAllAwayGames[w].casagolossofridos;
-                                    if (int.Parse(dsh._ReturnAllAwayGames[w].casagolosmarcados) < dsh._ReturnAllAwayGames[w].casagolossofridos)
+                                    AwayL4X = stats._ReturnAllAwayGames[w].casagolosmarcados + "-" + stats._ReturnAllAwayGames[w].casagolossofridos;
+                                    if (int.Parse(stats._ReturnAllAwayGames[w].casagolosmarcados) < stats._ReturnAllAwayGames[w].casagolossofridos)
                                     {
                                         AwayL4XTextColor = Colors.White;
                                         BoxAwayL4XBackgroundColor = Colors.Green;
                                     }
-                                    else if (int.Parse(dsh._ReturnAllAwayGames[w].casagolosmarcados) == dsh._ReturnAllAwayGames[w].casagolossofridos)
+                                    else if (int.Parse(stats._ReturnAllAwayGames[w].casagolosmarcados) == stats._ReturnAllAwayGames[w].casagolossofridos)
                                     {
                                         AwayL4XTextColor = Colors.Black;
                                         BoxAwayL4XBackgroundColor = Colors.DarkOrange;
@@ -1621,13 +1621,13 @@ namespace TornMentEdition.ViewModel
                                 }
                                 else
                                 {
-                                    AwayL4X = dsh._ReturnAllAwayGames[w].casagolosmarcados + "-" + dsh._ReturnAllAwayGames[w].casagolossofridos;
-                                    if (int.Parse(dsh._ReturnAllAwayGames[w].casagolosmarcados) > dsh._ReturnAllAwayGames[w].casagolossofridos)
+                                    AwayL4X = stats._ReturnAllAwayGames[w].casagolosmarcados + "-" + stats._ReturnAllAwayGames[w].casagolossofridos;
+                                    if (int.Parse(stats._ReturnAllAwayGames[w].casagolosmarcados) > stats._ReturnAllAwayGames[w].casagolossofridos)
                                     {
                                         AwayL4XTextColor = Colors.White;
                                         BoxAwayL4XBackgroundColor = Colors.Green;
                                     }
-                                    else if (int.Parse(dsh._ReturnAllAwayGames[w].casagolosmarcados) == dsh._ReturnAllAwayGames[w].casagolossofridos)
+                                    else if (int.Parse(stats._ReturnAllAwayGames[w].casagolosmarcados) == stats._ReturnAllAwayGames[w].casagolossofridos)
                                     {
                                         AwayL4XTextColor = Colors.Black;
                                         BoxAwayL4XBackgroundColor = Colors.DarkOrange;
@@ -1659,7 +1659,7 @@ namespace TornMentEdition.ViewModel
 
                     int _positioning = 0;
 
-                    foreach (var game in dsh._ReturnAllHomeGames)
+                    foreach (var game in stats._ReturnAllHomeGames)
                     {
                         // Only games the club hosted go into the visible list. Every entry goes
                         // into _HomeGames below, so SelectGames can later rebuild the list for
@@ -1717,7 +1717,7 @@ namespace TornMentEdition.ViewModel
 
                     _positioning = 0;
 
-                    foreach (var game in dsh._ReturnAllAwayGames)
+                    foreach (var game in stats._ReturnAllAwayGames)
                     {
 
                         // For rows where _Club2 was the visitor, the score text is turned round to
@@ -1766,7 +1766,7 @@ namespace TornMentEdition.ViewModel
 
                     _positioning = 0;
 
-                    foreach (var game in dsh._ReturnHeadToHead) 
+                    foreach (var game in stats._ReturnHeadToHead) 
                     {
 
 
