@@ -167,7 +167,6 @@ namespace TornMentEdition.ViewModel
                     {
                         foreach (var post in posts)
                         {
-                            cEntityPlayer aPlayer = new cEntityPlayer();
                             ListViewPlayer.Add(post);
                         }
                     }
