@@ -131,38 +131,34 @@ namespace TornMentEdition.ViewModel
             {
                 using (HttpClient client = new HttpClient())
                 {
-                    string url = null;
-                    url = UtilsAPI.apilocal + "/api/Content/ListPlayers?_Entidade=" + _Club.ToString() + "&_Credencials=YOUR_CREDENTIALS&_Ligue=" + liga + "&_Language=" + language + "&_LastRecord=" + _LastGameId.ToString() + "&_Version=1";
+                    string url = UtilsAPI.apilocal + "/api/Content/ListPlayers?_Entidade=" + _Club.ToString() + "&_Credencials=YOUR_CREDENTIALS&_Ligue=" + liga + "&_Language=" + language + "&_LastRecord=" + _LastGameId.ToString() + "&_Version=1";
 
                     string json = await client.GetStringAsync(url);
-                    List<cEntityPlayer>? player2 = JsonConvert.DeserializeObject<List<cEntityPlayer>>(json, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
+                    List<cEntityPlayer>? players = JsonConvert.DeserializeObject<List<cEntityPlayer>>(json, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
 
-                    foreach (var n in player2)
+                    foreach (var player in players)
                     {
-                        cEntityPlayer nn = new cEntityPlayer();
-                        nn = n;
-
                         // Every "small" in the image path is replaced, not only the first.
-                        nn.imagem = nn.imagem.Replace("small", "big");
+                        player.imagem = player.imagem.Replace("small", "big");
 
                         // For any language other than EN, PT or ES the age is shown without a
                         // prefix.
                         if (App._AppLang == "EN")
                         {
-                            nn.idade = "Age " + nn.idade;
+                            player.idade = "Age " + player.idade;
                         }
                         if (App._AppLang == "PT")
                         {
-                            nn.idade = "Idade " + nn.idade;
+                            player.idade = "Idade " + player.idade;
 
                         }
                         if (App._AppLang == "ES")
                         {
-                            nn.idade = "Edad " + nn.idade;
+                            player.idade = "Edad " + player.idade;
 
                         }
 
-                        ListViewPlayer.Add(nn);
+                        ListViewPlayer.Add(player);
 
 
                     }
@@ -173,9 +169,9 @@ namespace TornMentEdition.ViewModel
                     IsRefreshing = false;
                     // The crest comes from the first player of each page, so an empty page keeps
                     // the previous crest.
-                    if (player2.Count > 0)
+                    if (players.Count > 0)
                     {
-                        _Emblema = player2[0].imagemclube;
+                        _Emblema = players[0].imagemclube;
                     }
 
                     // _LastGameId counts pages and is sent as _LastRecord. With pages of 15, 15
@@ -183,7 +179,7 @@ namespace TornMentEdition.ViewModel
                     _LastGameId++;
                     // A page with fewer than 15 players is taken as the last one, so the counter
                     // goes back to 0 and further NextLoad calls are ignored.
-                    if (player2.Count() < 15)
+                    if (players.Count() < 15)
                     {
                         _IsLastRecord = true;
                         _LastGameId = 0;
