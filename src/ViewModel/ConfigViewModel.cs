@@ -66,11 +66,11 @@ namespace TornMentEdition.ViewModel
         [RelayCommand]
         public async Task changeswitch(object _MyObj)
         { 
-            Microsoft.Maui.Controls.Switch _MySwith = new Microsoft.Maui.Controls.Switch();
+            Microsoft.Maui.Controls.Switch _MySwith;
             // The command parameter must be the Switch control itself, or this cast throws.
             _MySwith = (Microsoft.Maui.Controls.Switch)_MyObj;
            
-            if ((bool)_MySwith.IsToggled)
+            if (_MySwith.IsToggled)
             {
                 Switchhasnotifications = true;
                 // Turning the switch on asks the user first; the switch stays on only if they
@@ -138,8 +138,7 @@ namespace TornMentEdition.ViewModel
         {
             bool _Return = false;
             TodoItemDatabase _Favorites = new TodoItemDatabase();
-            EntityLanguageTable _Result = new EntityLanguageTable();
-            _Result = await Task.Run(() =>
+            EntityLanguageTable _Result = await Task.Run(() =>
             {
                 return _Favorites.GetItemAsync(_Lang);
             });
@@ -153,10 +152,8 @@ namespace TornMentEdition.ViewModel
 
         private async Task DeleteLanguage()
         {
-            List<EntityLanguageTable> _Result = new List<EntityLanguageTable>();
             TodoItemDatabase _Favorites = new TodoItemDatabase();
-            EntityLanguageTable _MyGame = new EntityLanguageTable();
-            _Result = await Task.Run(() =>
+            List<EntityLanguageTable> _Result = await Task.Run(() =>
             {
                 return _Favorites.GetItemsAsync();
             });
@@ -165,7 +162,6 @@ namespace TornMentEdition.ViewModel
                 EntityLanguageTable _Delete = new EntityLanguageTable();
                 // Rows are deleted by LangId alone, so only the key is copied.
                 _Delete.LangId = _MyItem.LangId;
-                TodoItemDatabase _Favorites2 = new TodoItemDatabase();
                 await Task.Run(() =>
                 {
                     return _Favorites.DeleteItemAsync(_Delete);
@@ -177,8 +173,6 @@ namespace TornMentEdition.ViewModel
         {
             try
             {
-                EntityLanguageTable _MyGame = new EntityLanguageTable();
-
                 TodoItemDatabase _Favorites = new TodoItemDatabase();
                 await Task.Run(() =>
                 {
@@ -211,8 +205,7 @@ namespace TornMentEdition.ViewModel
 
                     for (int I = 0; I < _returnMobile2.Count(); I++)
                     {
-                        cEntityConfigLanguage _MyData = new cEntityConfigLanguage();
-                        _MyData = _returnMobile2[I];
+                        cEntityConfigLanguage _MyData = _returnMobile2[I];
                         _MyData.ImageSource = "quadrado.png";
                         _MyData.corbutao = Color.FromArgb("#00FFFFFF");
                         // Codes are compared in upper case, so "en" and "EN" match; the matching
