@@ -114,8 +114,8 @@ namespace TornMentEdition.ViewModel
                 AppResources.Culture = new CultureInfo(SelectedItem.Langcode);
                 App._AppLang = SelectedItem.Langcode.ToUpper();
                 App.ParamReloadApp = true;
-                EntityLanguageTable _MyGame2 = new EntityLanguageTable();
-                _MyGame2.LangId = SelectedItem.Langcode;
+                EntityLanguageTable _NewLanguage = new EntityLanguageTable();
+                _NewLanguage.LangId = SelectedItem.Langcode;
                 // All stored rows are removed before the new code is saved, so the table is meant
                 // to hold a single language.
                 await Task.Run(() =>
@@ -124,7 +124,7 @@ namespace TornMentEdition.ViewModel
                 });
                 await Task.Run(() =>
                 {
-                    return InsertLanguage(_MyGame2);
+                    return InsertLanguage(_NewLanguage);
                 });
                 OldselectedItem = SelectedItem;
             }
@@ -196,21 +196,21 @@ namespace TornMentEdition.ViewModel
                 using (var client = new HttpClient())
                 {
                     string url = UtilsAPI.apilocal + "/api/Report/GetAppLanguages?_Language=" + _Language;
-                    var _returnMobile = await client.GetStringAsync(url);
+                    var _Json = await client.GetStringAsync(url);
                     // Null values in the JSON leave the entity's defaults in place.
-                    var _returnMobile2 = JsonConvert.DeserializeObject<List<cEntityConfigLanguage>>(_returnMobile, new JsonSerializerSettings
+                    var _Languages = JsonConvert.DeserializeObject<List<cEntityConfigLanguage>>(_Json, new JsonSerializerSettings
                     {
                         NullValueHandling = NullValueHandling.Ignore,
                     });
 
-                    for (int I = 0; I < _returnMobile2.Count(); I++)
+                    for (int I = 0; I < _Languages.Count(); I++)
                     {
-                        cEntityConfigLanguage _MyData = _returnMobile2[I];
+                        cEntityConfigLanguage _MyData = _Languages[I];
                         _MyData.ImageSource = "quadrado.png";
                         _MyData.corbutao = Color.FromArgb("#00FFFFFF");
                         // Codes are compared in upper case, so "en" and "EN" match; the matching
                         // row is marked and remembered as the current choice.
-                        if (_returnMobile2[I].Langcode.ToUpper() == App._AppLang.ToUpper())
+                        if (_Languages[I].Langcode.ToUpper() == App._AppLang.ToUpper())
                         {
                             _MyData.ImageSource = "escolhido.png";
                             _MyData.corbutao = App._ColorLineTwo;
