@@ -122,8 +122,8 @@ namespace TornMentEdition.ViewModel
         [RelayCommand]
         private async Task onselchange(object view)
         {
-            var viewName = view as CollectionView;
-            var item = (cEntityLeagueCalendar)viewName.SelectedItem;
+            var collectionView = view as CollectionView;
+            var item = (cEntityLeagueCalendar)collectionView.SelectedItem;
             int _Day = item.games_day;           
 
             _StatJornada = _Day;
@@ -144,10 +144,10 @@ namespace TornMentEdition.ViewModel
             // Scrolling is repeated after each delay so it still lands once the list has finished
             // laying out.
             await Task.Delay(1000);
-            viewName.ScrollTo(_Day, -1, ScrollToPosition.MakeVisible, true);
+            collectionView.ScrollTo(_Day, -1, ScrollToPosition.MakeVisible, true);
 
             await Task.Delay(1000);
-            viewName.ScrollTo(_Day, -1, ScrollToPosition.MakeVisible, true);
+            collectionView.ScrollTo(_Day, -1, ScrollToPosition.MakeVisible, true);
         }
 
 
@@ -227,8 +227,7 @@ namespace TornMentEdition.ViewModel
 
                     foreach (var item in _CalendarList)
                     {
-                        cEntityLeagueCalendar cEntityLeague = new cEntityLeagueCalendar();
-                        cEntityLeague = item;
+                        cEntityLeagueCalendar cEntityLeague = item;
 
                         if (cEntityLeague.games_day == _LastDay)
                         {
