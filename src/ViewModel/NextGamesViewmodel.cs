@@ -150,14 +150,11 @@ namespace TornMentEdition.ViewModel
         {
             try
             {
-                List<EntityLanguageTable> _ListItens = new List<EntityLanguageTable>();
                 TodoItemDatabase _Favorites = new TodoItemDatabase();
-                
-                var _Existlang = new EntityLanguageTable();
 
                 // GetItemsAsync returns a Task. Task.Run unwraps it, so the await yields the list
                 // itself.
-                _ListItens = await Task.Run(() =>
+                List<EntityLanguageTable> _ListItens = await Task.Run(() =>
                 {
                     return _Favorites.GetItemsAsync();
                 });
@@ -519,8 +516,6 @@ namespace TornMentEdition.ViewModel
             }
 
 
-            var _Culture = App._AppLang;
-
             // A fresh refresh empties the list and starts again at page 0, with paging open again.
             // A scroll load keeps the existing rows and appends to them.
             if (_LoadNext == false)
@@ -588,14 +583,11 @@ namespace TornMentEdition.ViewModel
                         return;
                     }
 
-                    Int32 _counter = 0;
-                    string? _mydate = null;
                     string? _weekdayname = null;
 
                     DateTime _MyDate = DateTime.Today;
 
                     string _appdate_old = "";
-                    string _gruopName_old = "";
 
                     for (int i = 0; i < Games.fixtures.Count(); i++)
                     {
@@ -609,10 +601,9 @@ namespace TornMentEdition.ViewModel
                         Games.fixtures[i].corcasa = App._ColorLineTwo;
 
                         // Needs _date to be at least 10 characters long; a shorter value throws
-                        // and goes to the catch. The two values set here are not read later in
-                        // this loop.
+                        // and goes to the catch. The value set here is not read later in this
+                        // loop.
                         _appdate_old = Games.fixtures[i]._date.Substring(0, 10);
-                        _gruopName_old = Games.fixtures[i].games_group;
 
 
                         _MyDate = DateTime.Parse(Games.fixtures[i]._date);
@@ -934,8 +925,7 @@ namespace TornMentEdition.ViewModel
 
                         // Rebuilds the date text from the first 10 characters and the translated
                         // day name. This is the final form of _date shown on the card.
-                        _mydate = Games.fixtures[i]._date.Substring(0, 10) + " " + _weekdayname;
-                        Games.fixtures[i]._date = _mydate;
+                        Games.fixtures[i]._date = Games.fixtures[i]._date.Substring(0, 10) + " " + _weekdayname;
 
                        
 
@@ -963,11 +953,8 @@ namespace TornMentEdition.ViewModel
                         // collection.
                         _ListGames.Add(Games.fixtures[i]);
 
-                    _counter++;
-
                     }
 
-                    var _lastOrDefaultItem = Games.fixtures.LastOrDefault();
                     // Moves the page counter forward after each successful page. After the first
                     // page it is 1, which requests the second page on the next scroll.
                     _LastGameId = _LastGameId + 1;
