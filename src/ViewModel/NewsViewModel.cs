@@ -385,11 +385,9 @@ namespace TornMentEdition.ViewModel
 				// Items from all channels are merged and ordered newest first by the parsed date.
 				if (_ListNews.Count() > 0)
 				{
-					List<cEntityNews> lstnews = _ListNews
+					_ListNews = _ListNews
 				.OrderByDescending(o => o.NewsDateDateFormat)
 				.ToList();
-
-					_ListNews = lstnews;
 				}
 				else
 				{
@@ -422,12 +420,7 @@ namespace TornMentEdition.ViewModel
 				_ListNewsShow.Clear();
 				foreach (var item in _ListNews)
 				{
-					var _EntityNoticias = new cEntityNews();
-					// The new instance is immediately replaced; the item added is the same object
-					// that sits in _ListNews.
-					_EntityNoticias = item;
-
-					_ListNewsShow.Add(_EntityNoticias);
+					_ListNewsShow.Add(item);
 				}
 				// IsRefreshing is reset in the finally block so the refresh indicator stops on
 				// every exit path, including the early return.
