@@ -203,13 +203,12 @@ namespace TornMentEdition.ViewModel
                 _LastGameId = 0;
             }
 
-            List<cEntityPlayer> playr = new List<cEntityPlayer>();
+            List<cEntityPlayer> playr;
             try
             {
                 using (var client = new HttpClient())
                 {
-                    string Url2 = "";
-                    Url2 = UtilsAPI.apilocal + "/api/Content/ListPlayers?_Entidade=0" +
+                    string Url2 = UtilsAPI.apilocal + "/api/Content/ListPlayers?_Entidade=0" +
                      "&_Credencials=YOUR_CREDENTIALS&_Position=" + posicao + "&_Country=" + pais + "&_PlayerName=" + Uri.EscapeDataString(pname ?? "") + "" +
                         "&_Ligue=" + ppliga + "&_Language=" + ppLanguage + "&_LastRecord= " + _LastGameId.ToString() + "&_Version=1" +
                         "&_OldValue=" + _LastValId;
