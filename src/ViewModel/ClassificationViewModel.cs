@@ -89,21 +89,21 @@ namespace TornMentEdition.ViewModel
             {
                 using (HttpClient client = new HttpClient())
                 {
-                    string liga = string.Empty;
+                    string url = string.Empty;
                     // An empty or null _Liga2 selects the general league endpoint with _Liga. Any
                     // other value selects the MLS endpoint, and _Liga is then ignored.
                     if (_Liga2 == null || _Liga2 == "")
                     {
                         // _Liga and _Action are concatenated without URL encoding, so a value
                         // containing '&' or '=' changes the query string.
-                        liga = UtilsAPI.apilocal + "/api/Bet/GetMyLeague?league=" + _Liga + "&action=" + _Action;
+                        url = UtilsAPI.apilocal + "/api/Bet/GetMyLeague?league=" + _Liga + "&action=" + _Action;
                     }
                     else
                     {
-                        liga = UtilsAPI.apilocal + "/api/Bet/GetMyLeagueMLS?league=" + _Liga2 + "&action=" + _Action;
+                        url = UtilsAPI.apilocal + "/api/Bet/GetMyLeagueMLS?league=" + _Liga2 + "&action=" + _Action;
                     }
 
-                    string Response = await client.GetStringAsync(liga);
+                    string Response = await client.GetStringAsync(url);
                     if (load != _loads)
                     {
                         return;
