@@ -619,18 +619,16 @@ namespace TornMentEdition.ViewModel
                         {
                             switch (_weekdayname)
                             {
-                                // Only the final equality decides the match; the length and
-                                // first-letter tests just come first. Any name not matched becomes
-                                // "???".
-                                case string i2 when i2.Length == 6 && i2[0] == 'M' && i2 == "Monday": _weekdayname = "Seg."; break;
-                                case string i3 when i3.Length == 6 && i3[0] == 'F' && i3 == "Friday": _weekdayname = "Sex."; break;
-                                case string i4 when i4.Length == 6 && i4[0] == 'S' && i4 == "Sunday": _weekdayname = "Dom."; break;
+                                // Any name not matched becomes "???".
+                                case "Monday": _weekdayname = "Seg."; break;
+                                case "Friday": _weekdayname = "Sex."; break;
+                                case "Sunday": _weekdayname = "Dom."; break;
 
-                                case string i5 when i5.Length == 8 && i5[0] == 'T' && i5 == "Thursday": _weekdayname = "Qui."; break;
-                                case string i6 when i6.Length == 8 && i6[0] == 'S' && i6 == "Saturday": _weekdayname = "Sab."; break;
+                                case "Thursday": _weekdayname = "Qui."; break;
+                                case "Saturday": _weekdayname = "Sab."; break;
 
-                                case string i8 when i8.Length == 7 && i8 == "Tuesday": _weekdayname = "Ter."; break;
-                                case string i7 when i7.Length == 9 && i7 == "Wednesday": _weekdayname = "Qua."; break;
+                                case "Tuesday": _weekdayname = "Ter."; break;
+                                case "Wednesday": _weekdayname = "Qua."; break;
 
                                 default: _weekdayname = "???"; break;
                             }
@@ -642,15 +640,15 @@ namespace TornMentEdition.ViewModel
                         {
                             switch (_weekdayname)
                             {
-                                case string i2 when i2.Length == 6 && i2[0] == 'M' && i2 == "Monday": _weekdayname = "Lunes"; break;
-                                case string i3 when i3.Length == 6 && i3[0] == 'F' && i3 == "Friday": _weekdayname = "Viernes."; break;
-                                case string i4 when i4.Length == 6 && i4[0] == 'S' && i4 == "Sunday": _weekdayname = "Domingo"; break;
+                                case "Monday": _weekdayname = "Lunes"; break;
+                                case "Friday": _weekdayname = "Viernes."; break;
+                                case "Sunday": _weekdayname = "Domingo"; break;
 
-                                case string i5 when i5.Length == 8 && i5[0] == 'T' && i5 == "Thursday": _weekdayname = "Jueves."; break;
-                                case string i6 when i6.Length == 8 && i6[0] == 'S' && i6 == "Saturday": _weekdayname = "Sabado"; break;
+                                case "Thursday": _weekdayname = "Jueves."; break;
+                                case "Saturday": _weekdayname = "Sabado"; break;
 
-                                case string i8 when i8.Length == 7 && i8 == "Tuesday": _weekdayname = "Martes"; break;
-                                case string i7 when i7.Length == 9 && i7 == "Wednesday": _weekdayname = "Miércoles."; break;
+                                case "Tuesday": _weekdayname = "Martes"; break;
+                                case "Wednesday": _weekdayname = "Miércoles."; break;
 
                                 default: _weekdayname = "???"; break;
                             }
@@ -662,15 +660,15 @@ namespace TornMentEdition.ViewModel
                         {
                             switch (_weekdayname)
                             {
-                                case string i2 when i2.Length == 6 && i2[0] == 'M' && i2 == "Monday": _weekdayname = "Lundi"; break;
-                                case string i3 when i3.Length == 6 && i3[0] == 'F' && i3 == "Friday": _weekdayname = "Vendredi"; break;
-                                case string i4 when i4.Length == 6 && i4[0] == 'S' && i4 == "Sunday": _weekdayname = "Dimanche"; break;
+                                case "Monday": _weekdayname = "Lundi"; break;
+                                case "Friday": _weekdayname = "Vendredi"; break;
+                                case "Sunday": _weekdayname = "Dimanche"; break;
 
-                                case string i5 when i5.Length == 8 && i5[0] == 'T' && i5 == "Thursday": _weekdayname = "Jeudi"; break;
-                                case string i6 when i6.Length == 8 && i6[0] == 'S' && i6 == "Saturday": _weekdayname = "Samedi"; break;
+                                case "Thursday": _weekdayname = "Jeudi"; break;
+                                case "Saturday": _weekdayname = "Samedi"; break;
 
-                                case string i8 when i8.Length == 7 && i8 == "Tuesday": _weekdayname = "Mardi"; break;
-                                case string i7 when i7.Length == 9 && i7 == "Wednesday": _weekdayname = "Mercredi"; break;
+                                case "Tuesday": _weekdayname = "Mardi"; break;
+                                case "Wednesday": _weekdayname = "Mercredi"; break;
 
                                 default: _weekdayname = "???"; break;
                             }
@@ -680,15 +678,15 @@ namespace TornMentEdition.ViewModel
                         {
                             switch (_weekdayname)
                             {
-                                case string i2 when i2.Length == 6 && i2[0] == 'M' && i2 == "Monday": _weekdayname = "Montag"; break;
-                                case string i3 when i3.Length == 6 && i3[0] == 'F' && i3 == "Friday": _weekdayname = "Freitag"; break;
-                                case string i4 when i4.Length == 6 && i4[0] == 'S' && i4 == "Sunday": _weekdayname = "Sonntag"; break;
+                                case "Monday": _weekdayname = "Montag"; break;
+                                case "Friday": _weekdayname = "Freitag"; break;
+                                case "Sunday": _weekdayname = "Sonntag"; break;
 
-                                case string i5 when i5.Length == 8 && i5[0] == 'T' && i5 == "Thursday": _weekdayname = "Donnerstag"; break;
-                                case string i6 when i6.Length == 8 && i6[0] == 'S' && i6 == "Saturday": _weekdayname = "Samstag"; break;
+                                case "Thursday": _weekdayname = "Donnerstag"; break;
+                                case "Saturday": _weekdayname = "Samstag"; break;
 
-                                case string i8 when i8.Length == 7 && i8 == "Tuesday": _weekdayname = "Dienstag"; break;
-                                case string i7 when i7.Length == 9 && i7 == "Wednesday": _weekdayname = "Mittwoch"; break;
+                                case "Tuesday": _weekdayname = "Dienstag"; break;
+                                case "Wednesday": _weekdayname = "Mittwoch"; break;
 
                                 default: _weekdayname = "???"; break;
                             }
@@ -698,15 +696,15 @@ namespace TornMentEdition.ViewModel
                         {
                             switch (_weekdayname)
                             {
-                                case string i2 when i2.Length == 6 && i2[0] == 'M' && i2 == "Monday": _weekdayname = "Lunedi"; break;
-                                case string i3 when i3.Length == 6 && i3[0] == 'F' && i3 == "Friday": _weekdayname = "Venerdì."; break;
-                                case string i4 when i4.Length == 6 && i4[0] == 'S' && i4 == "Sunday": _weekdayname = "Domenica"; break;
+                                case "Monday": _weekdayname = "Lunedi"; break;
+                                case "Friday": _weekdayname = "Venerdì."; break;
+                                case "Sunday": _weekdayname = "Domenica"; break;
 
-                                case string i5 when i5.Length == 8 && i5[0] == 'T' && i5 == "Thursday": _weekdayname = "Giovedì"; break;
-                                case string i6 when i6.Length == 8 && i6[0] == 'S' && i6 == "Saturday": _weekdayname = "Sabato"; break;
+                                case "Thursday": _weekdayname = "Giovedì"; break;
+                                case "Saturday": _weekdayname = "Sabato"; break;
 
-                                case string i8 when i8.Length == 7 && i8 == "Tuesday": _weekdayname = "Martedì"; break;
-                                case string i7 when i7.Length == 9 && i7 == "Wednesday": _weekdayname = "Mercoledì."; break;
+                                case "Tuesday": _weekdayname = "Martedì"; break;
+                                case "Wednesday": _weekdayname = "Mercoledì."; break;
 
                                 default: _weekdayname = "???"; break;
                             }
@@ -716,15 +714,15 @@ namespace TornMentEdition.ViewModel
                         {
                             switch (_weekdayname)
                             {
-                                case string i2 when i2.Length == 6 && i2[0] == 'M' && i2 == "Monday": _weekdayname = "Pazartesi."; break;
-                                case string i3 when i3.Length == 6 && i3[0] == 'F' && i3 == "Friday": _weekdayname = "Cuma"; break;
-                                case string i4 when i4.Length == 6 && i4[0] == 'S' && i4 == "Sunday": _weekdayname = "Pazar."; break;
+                                case "Monday": _weekdayname = "Pazartesi."; break;
+                                case "Friday": _weekdayname = "Cuma"; break;
+                                case "Sunday": _weekdayname = "Pazar."; break;
 
-                                case string i5 when i5.Length == 8 && i5[0] == 'T' && i5 == "Thursday": _weekdayname = "Perşembe."; break;
-                                case string i6 when i6.Length == 8 && i6[0] == 'S' && i6 == "Saturday": _weekdayname = "Cumartesi."; break;
+                                case "Thursday": _weekdayname = "Perşembe."; break;
+                                case "Saturday": _weekdayname = "Cumartesi."; break;
 
-                                case string i8 when i8.Length == 7 && i8 == "Tuesday": _weekdayname = "Salı."; break;
-                                case string i7 when i7.Length == 9 && i7 == "Wednesday": _weekdayname = "Çarşamba"; break;
+                                case "Tuesday": _weekdayname = "Salı."; break;
+                                case "Wednesday": _weekdayname = "Çarşamba"; break;
 
                                 default: _weekdayname = "???"; break;
                             }
