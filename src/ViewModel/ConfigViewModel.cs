@@ -66,9 +66,8 @@ namespace TornMentEdition.ViewModel
         [RelayCommand]
         public async Task changeswitch(object _MyObj)
         { 
-            Microsoft.Maui.Controls.Switch _MySwith;
             // The command parameter must be the Switch control itself, or this cast throws.
-            _MySwith = (Microsoft.Maui.Controls.Switch)_MyObj;
+            Microsoft.Maui.Controls.Switch _MySwith = (Microsoft.Maui.Controls.Switch)_MyObj;
            
             if (_MySwith.IsToggled)
             {
